@@ -1,0 +1,9 @@
+namespace AuditaNETCoreCalmera
+{
+    /// <summary>
+    /// Empty marker class for the assembly.
+    /// </summary>
+    public class AuditaNetCoreEntry
+    {
+    }
+}
