@@ -1,0 +1,5 @@
+-- Esquema de la base de datos del proyecto (T-SQL). Crea lo que los trabajos leen y que el
+-- programa no crea por si mismo: catalogo de libros, reportes, archivos adjuntos, ayudas,
+-- permisos, bitacoras y las tablas de documentos de los satelites.
+-- Lo corre el sustituto de SQL Server al iniciar (--script), o sqlcmd -i contra un servidor real.
+-- Las tablas se agregan con los trabajos que las usan.
