@@ -138,7 +138,7 @@ public class Parser
             var x = t[i];
             if (x.Kind == Tk.LParen) depth++;
             else if (x.Kind == Tk.RParen) depth--;
-            else if (x.Is("CASE")) caseDepth++;
+            else if (depth == 0 && x.Is("CASE")) caseDepth++;
             else if (depth == 0 && caseDepth > 0 && x.Is("END")) caseDepth--;
             else if (depth == 0 && caseDepth == 0 && x.Kind == Tk.Word && Starts.Contains(x.Text)) break;
         }
@@ -158,8 +158,8 @@ public class Parser
             var x = t[i];
             if (x.Kind == Tk.LParen) { depth++; continue; }
             if (x.Kind == Tk.RParen) { depth--; continue; }
-            if (x.Is("CASE")) { caseDepth++; continue; }
             if (depth > 0) continue;
+            if (x.Is("CASE")) { caseDepth++; continue; }
             if (caseDepth > 0) { if (x.Is("END")) caseDepth--; continue; }
             if (x.Kind == Tk.Semi) { var r = t.GetRange(s0, i - s0); i++; return r; }
             if (x.Kind != Tk.Word || !Starts.Contains(x.Text)) continue;

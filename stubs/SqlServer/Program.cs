@@ -1,7 +1,8 @@
 // Stand-in for SQL Server (not Microsoft code). SQL Server cannot run on these machines, so this
 // small server speaks TDS on a TCP port of this machine and keeps each database in a SQLite file.
-//   dotnet SqlServer.dll --port 14330 --data <folder> [--script <file.sql>]...
-// --script runs a T-SQL file at start (batches separated by GO lines), like sqlcmd -i.
+//   dotnet SqlServer.dll --port 14330 --data <folder> [--database <name>] [--script <file.sql>]...
+// --script runs a T-SQL file at start (batches separated by GO lines) in --database (default
+// master), like sqlcmd -d <name> -i <file>.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -17,16 +18,18 @@ public static class Program
     {
         int port = 14330;
         var scripts = new List<string>();
+        string database = "master";
         for (int k = 0; k + 1 < args.Length; k += 2)
             switch (args[k])
             {
                 case "--port": port = int.Parse(args[k + 1]); break;
                 case "--data": Database.Folder = args[k + 1]; break;
                 case "--script": scripts.Add(args[k + 1]); break;
+                case "--database": database = args[k + 1]; break;
             }
         foreach (var file in scripts)
         {
-            var session = new Interp(Interlocked.Increment(ref nextSession), Database.Get("master"));
+            var session = new Interp(Interlocked.Increment(ref nextSession), Database.Get(database));
             foreach (var batch in Regex.Split(File.ReadAllText(file), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
             {
                 if (string.IsNullOrWhiteSpace(batch)) continue;

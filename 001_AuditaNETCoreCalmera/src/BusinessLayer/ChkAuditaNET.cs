@@ -125,7 +125,7 @@ namespace BusinessLayer
         private void verifyDefaultReport()
         {
             var l_ObjGMaestraCalmeraBAL = new LORVAVEX.MINETRA.Satelites.GuardataCalmera.Core.BusinessLayer.CLS_gMaestraCalmeraBAL();
-            var l_ObjSatFieldNames = new EntityObjects.CLS_gMaestraSATFieldNames();
+            var l_ObjSatFieldNames = new LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects.CLS_gMaestraSATFieldNames();
             var l_ObjgComprobanteFieldNames = new EntityObjects.CLS_gComprobanteSATFieldNames();
             var l_ObjReciboFieldNames = new EntityObjects.CLS_RecbioSATFieldNames();
             l_ObjGMaestraCalmeraBAL.GetOrCreateGetGenericGetNominaExcel(1, l_ObjSatFieldNames, l_ObjgComprobanteFieldNames, l_ObjReciboFieldNames);

@@ -6,7 +6,6 @@ using System.Data;
 using LORVAVEX.MINETRA.CoreFoundation.Common.DataLayer;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
-using LORVAVEX.PROCNASA.Tools;
 using ENT = EntityObjects;
 
 namespace DataLayer

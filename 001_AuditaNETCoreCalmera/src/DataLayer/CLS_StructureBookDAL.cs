@@ -3,7 +3,6 @@ using System.Data;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
-using LORVAVEX.PROCNASA.Tools;
 using System.Data.SqlClient;
 
 namespace DataLayer

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer;
 using LORVAVEX.MINETRA.Satelites.GuardataCalmera.Core.DataLayer;
 using LORVAVEX.MINETRA.Satelites.GuardataCalmera.Core.EntityObjects;
+using LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects;
 using LORVAVEX.PROCNASA.DataAccess;
 
 namespace LORVAVEX.MINETRA.Satelites.GuardataCalmera.Core.BusinessLayer

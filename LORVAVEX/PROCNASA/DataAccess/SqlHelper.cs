@@ -35,6 +35,24 @@ namespace LORVAVEX.PROCNASA.DataAccess
         }
 
         /// <summary>
+        /// Variantes con parametros: cada entrada de la tabla es un parametro (@Nombre, valor).
+        /// </summary>
+        public static int ExecuteNonQuery(string p_Sql, string p_ConnectionString, Hashtable p_Parameters)
+        {
+            return Execute(p_Sql, p_ConnectionString, null, l_Command => AddParameters(l_Command, p_Parameters).ExecuteNonQuery());
+        }
+
+        public static object ExecuteScalar(string p_Sql, string p_ConnectionString, Hashtable p_Parameters)
+        {
+            return Execute(p_Sql, p_ConnectionString, null, l_Command => AddParameters(l_Command, p_Parameters).ExecuteScalar());
+        }
+
+        public static DataTable ExecuteDatatable(string p_Sql, string p_ConnectionString, Hashtable p_Parameters)
+        {
+            return Execute(p_Sql, p_ConnectionString, null, l_Command => Fill(AddParameters(l_Command, p_Parameters)));
+        }
+
+        /// <summary>
         /// Ejecuta un procedimiento almacenado; cada entrada de la tabla es un parametro y un
         /// DataTable se envia como parametro de tipo tabla.
         /// </summary>
@@ -43,14 +61,19 @@ namespace LORVAVEX.PROCNASA.DataAccess
             return Execute(p_StoredName, p_ConnectionString, p_TimeOut, l_Command =>
             {
                 l_Command.CommandType = CommandType.StoredProcedure;
-                foreach (DictionaryEntry l_Entry in p_Parameters)
-                {
-                    var l_Parameter = l_Command.Parameters.AddWithValue(l_Entry.Key.ToString(), l_Entry.Value ?? DBNull.Value);
-                    if (l_Entry.Value is DataTable)
-                        l_Parameter.SqlDbType = SqlDbType.Structured;
-                }
-                return Fill(l_Command);
+                return Fill(AddParameters(l_Command, p_Parameters));
             });
+        }
+
+        private static SqlCommand AddParameters(SqlCommand p_Command, Hashtable p_Parameters)
+        {
+            foreach (DictionaryEntry l_Entry in p_Parameters)
+            {
+                var l_Parameter = p_Command.Parameters.AddWithValue(l_Entry.Key.ToString(), l_Entry.Value ?? DBNull.Value);
+                if (l_Entry.Value is DataTable)
+                    l_Parameter.SqlDbType = SqlDbType.Structured;
+            }
+            return p_Command;
         }
 
         public static bool VerifyDatabaseConnection(string p_ConnectionString)

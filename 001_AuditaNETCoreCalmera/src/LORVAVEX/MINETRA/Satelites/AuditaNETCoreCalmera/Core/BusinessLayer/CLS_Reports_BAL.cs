@@ -6,15 +6,11 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer;
-using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.DataLayer;
-using LORVAVEX.MINETRA.CoreFoundation.eBook.DataLayer.InternalBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects;
-using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects.InternalBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.BusinessLayer;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
-using LORVAVEX.MINETRA.Satelites.Guardata.Core.DataLayer;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects;
 

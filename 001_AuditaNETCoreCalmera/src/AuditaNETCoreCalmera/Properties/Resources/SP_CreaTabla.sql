@@ -1,0 +1,1 @@
+CREATE TYPE [dbo].[TablaBusquedaAvanzada] AS TABLE (Valor NVARCHAR(100) NULL)

@@ -1,0 +1,1 @@
+CREATE TYPE [dbo].[TablaBusquedaAvanzadaGuardata] AS TABLE (Valor NVARCHAR(100) NULL)

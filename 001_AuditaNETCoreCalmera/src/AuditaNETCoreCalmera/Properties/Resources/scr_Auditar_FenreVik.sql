@@ -1,0 +1,18 @@
+-- Auditoria con la ultima observacion capturada del documento contable (libro @Observ).
+-- Parametros: @ANIO, @MES, @PORFECHATIMBRADO (1 mes de timbrado, 0 periodo asignado), @ORIGEN.
+SELECT S.UUID, S.TipoComprobante AS TIPOCOMPROBANTE, S.Serie AS SERIE, S.Folio AS FOLIO,
+       S.FechaTimbrado AS FECHATIMBRADO, S.RFCEmisor AS RFCEMISOR, S.RazonSocialEmisor AS RAZONSOCIALEMISOR,
+       S.RFCReceptor AS RFCRECEPTOR, S.RazonSocialReceptor AS RAZONSOCIALRECEPTOR,
+       S.Total AS TOTALSAT, G.Total AS TOTALCONTABLE, G.PolizaGenerada AS POLIZAGENERADA,
+       CASE WHEN G.ID IS NULL THEN 'NO REGISTRADO EN CONTABILIDAD'
+            WHEN S.Cancelado = 1 AND G.Cancelado = 0 THEN 'CANCELADO EN EL SAT'
+            WHEN ABS(ISNULL(S.Total, 0) - ISNULL(G.Total, 0)) > 0.01 THEN 'DIFERENCIA EN TOTAL'
+            ELSE 'CORRECTO' END AS ESTATUS,
+       (SELECT TOP 1 O.Observacion FROM @Observ_gMaestra O WHERE O.IdMaestra = G.ID ORDER BY O.ID DESC) AS OBSERVACION,
+       '@Observ' AS LIBROOBSERVACIONES
+FROM @gMaestraSAT@ S
+LEFT JOIN @gMaestra@ G ON G.UUID = S.UUID
+WHERE S.Origen = @ORIGEN
+  AND ((@PORFECHATIMBRADO = 1 AND YEAR(S.FechaTimbrado) = @ANIO AND MONTH(S.FechaTimbrado) = @MES)
+    OR (@PORFECHATIMBRADO <> 1 AND S.Anio = @ANIO AND S.Mes = @MES))
+ORDER BY S.FechaTimbrado, S.UUID
