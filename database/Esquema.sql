@@ -21,7 +21,8 @@ BEGIN
         DESCRIPCION NVARCHAR(500) NULL,
         TIPO INT NOT NULL,
         SQLSTATEMENT NVARCHAR(MAX) NULL,
-        ACTUALIZARPORCHK BIT NOT NULL DEFAULT 1)
+        ACTUALIZARPORCHK BIT NOT NULL DEFAULT 1,
+        PROGRAMA NVARCHAR(50) NULL)
 
     CREATE TABLE dbCONF_REPORTES_PREG (
         ID INT IDENTITY(1,1) PRIMARY KEY,
@@ -40,6 +41,7 @@ BEGIN
         IDSEC INT NOT NULL,
         ATTACHDATE DATETIME NULL,
         FILENAME NVARCHAR(260) NULL,
+        CONTENTTYPE NVARCHAR(50) NULL,
         FILEDATA VARBINARY(MAX) NULL)
 
     CREATE TABLE dbTAB_EST (
@@ -80,11 +82,20 @@ BEGIN
         (16, 'MaestraSAP', 'Documentos de SAP', 'AuditaNET', 'dbMaestraSAP', 'dbMaestraSAP_DET', 0),
         (17, 'MaestraB2B', 'Documentos del portal B2B', 'AuditaNET', 'dbMaestraB2B', 'dbMaestraB2B_DET', 0),
         (18, 'gMaestraObservaciones', 'Observaciones de los documentos', 'AuditaNET', 'dbgMaestraObservaciones', 'dbgMaestraObservaciones_DET', 0),
-        (19, 'TablaCalmera', 'Polizas importadas de Calmera', 'AuditaNET', 'dbTablaCalmera', 'dbTablaCalmera_DET', 0)
+        (19, 'TablaCalmera', 'Polizas importadas de Calmera', 'AuditaNET', 'dbTablaCalmera', 'dbTablaCalmera_DET', 0),
+        (20, 'gGeneralConfigSAT', 'Configuracion general de AuditaNET', 'AuditaNET', 'dbgGeneralConfigSAT', 'dbgGeneralConfigSAT_DET', 0),
+        (21, 'gAgrupaciones', 'Agrupaciones', 'Guardata', 'dbgAgrupaciones', 'dbgAgrupaciones_DET', 0),
+        (22, 'gAgrupacionesSAT', 'Agrupaciones del SAT', 'AuditaNET', 'dbgAgrupacionesSAT', 'dbgAgrupacionesSAT_DET', 0),
+        (23, 'gGruposNombres', 'Grupos de documentos', 'Guardata', 'dbgGruposNombres', 'dbgGruposNombres_DET', 0),
+        (24, 'gGruposNombresSAT', 'Grupos de documentos del SAT', 'AuditaNET', 'dbgGruposNombresSAT', 'dbgGruposNombresSAT_DET', 0),
+        (25, 'gGruposComprobantes', 'Documentos de los grupos', 'Guardata', 'dbgGruposComprobantes', 'dbgGruposComprobantes_DET', 0),
+        (26, 'gGruposComprobantesSAT', 'Documentos de los grupos del SAT', 'AuditaNET', 'dbgGruposComprobantesSAT', 'dbgGruposComprobantesSAT_DET', 0),
+        (27, 'gBitacora', 'Bitacora de procesos', 'Guardata', 'dbgBitacora', 'dbgBitacora_DET', 0),
+        (28, 'gBitacoraSAT', 'Bitacora de procesos del SAT', 'AuditaNET', 'dbgBitacoraSAT', 'dbgBitacoraSAT_DET', 0)
 
     -- Documentos de los satelites: la maestra (un renglon por CFDI), comprobantes y recibos de nomina
     CREATE TABLE dbgMaestra (
-        ID INT IDENTITY(1,1) PRIMARY KEY, UUID NVARCHAR(50) NULL, Anio INT NULL, Mes INT NULL, Origen NVARCHAR(50) NULL,
+        ID INT IDENTITY(1,1) PRIMARY KEY, UUID NVARCHAR(50) NULL, Anio INT NULL, Mes NVARCHAR(20) NULL, Origen NVARCHAR(50) NULL,
         TipoComprobante NVARCHAR(20) NULL, Version NVARCHAR(10) NULL, Serie NVARCHAR(50) NULL, Folio NVARCHAR(50) NULL,
         FechaFacturacion DATETIME NULL, FechaTimbrado DATETIME NULL, FechaPago DATETIME NULL, FechaGeneracionPoliza DATETIME NULL,
         RFCEmisor NVARCHAR(20) NULL, RazonSocialEmisor NVARCHAR(250) NULL, RFCReceptor NVARCHAR(20) NULL, RazonSocialReceptor NVARCHAR(250) NULL,
@@ -96,7 +107,7 @@ BEGIN
         Informacion NVARCHAR(250) NULL, Observaciones1 NVARCHAR(250) NULL, Observaciones2 NVARCHAR(250) NULL,
         Observaciones3 NVARCHAR(250) NULL, Observaciones4 NVARCHAR(250) NULL, Observaciones5 NVARCHAR(250) NULL, XML NVARCHAR(MAX) NULL)
     CREATE TABLE dbgMaestraSAT (
-        ID INT IDENTITY(1,1) PRIMARY KEY, UUID NVARCHAR(50) NULL, Anio INT NULL, Mes INT NULL, Origen NVARCHAR(50) NULL,
+        ID INT IDENTITY(1,1) PRIMARY KEY, UUID NVARCHAR(50) NULL, Anio INT NULL, Mes NVARCHAR(20) NULL, Origen NVARCHAR(50) NULL,
         TipoComprobante NVARCHAR(20) NULL, Version NVARCHAR(10) NULL, Serie NVARCHAR(50) NULL, Folio NVARCHAR(50) NULL,
         FechaFacturacion DATETIME NULL, FechaTimbrado DATETIME NULL, FechaPago DATETIME NULL, FechaGeneracionPoliza DATETIME NULL,
         RFCEmisor NVARCHAR(20) NULL, RazonSocialEmisor NVARCHAR(250) NULL, RFCReceptor NVARCHAR(20) NULL, RazonSocialReceptor NVARCHAR(250) NULL,
@@ -143,7 +154,44 @@ BEGIN
     CREATE TABLE dbeFact_QRCode (ID INT IDENTITY(1,1) PRIMARY KEY, IdLibro INT NOT NULL, IdDocumento INT NOT NULL, QRCode VARBINARY(MAX) NULL)
 
     -- Libros que leen los reportes y procedimientos por omision
-    CREATE TABLE dbgGeneralConfig (ID INT IDENTITY(1,1) PRIMARY KEY, TipoFecha INT NULL)
+    -- Configuracion general de cada satelite (un renglon)
+    CREATE TABLE dbgGeneralConfig (ID INT IDENTITY(1,1) PRIMARY KEY, TipoFecha NVARCHAR(50) NULL, IDProyEspirit NVARCHAR(20) NULL,
+        ExportNameFormat NVARCHAR(100) NULL, ImportarEspirit BIT NOT NULL DEFAULT 0, MostrarImpuestos BIT NOT NULL DEFAULT 0,
+        MostrarImpuestosDet BIT NOT NULL DEFAULT 0, MostrarImpuestosSum BIT NOT NULL DEFAULT 0, TipoMigracion INT NOT NULL DEFAULT 0)
+    CREATE TABLE dbgGeneralConfigSAT (ID INT IDENTITY(1,1) PRIMARY KEY, TipoFecha NVARCHAR(50) NULL, IDProyEspirit NVARCHAR(20) NULL,
+        ExportNameFormat NVARCHAR(100) NULL, ImportarEspirit BIT NOT NULL DEFAULT 0, MostrarImpuestos BIT NOT NULL DEFAULT 0,
+        MostrarImpuestosDet BIT NOT NULL DEFAULT 0, MostrarImpuestosSum BIT NOT NULL DEFAULT 0, TipoMigracion INT NOT NULL DEFAULT 0)
+    INSERT INTO dbgGeneralConfig (TipoFecha, ExportNameFormat) VALUES (N'Fecha de Timbrado', 'SERIEFOLIO')
+    INSERT INTO dbgGeneralConfigSAT (TipoFecha, ExportNameFormat) VALUES (N'Fecha de Timbrado', 'UUID')
+
+    -- Agrupaciones, grupos de documentos y bitacora de cada satelite
+    CREATE TABLE dbgAgrupaciones (ID INT IDENTITY(1,1) PRIMARY KEY, Nombre NVARCHAR(100) NOT NULL, Descripcion NVARCHAR(250) NULL)
+    CREATE TABLE dbgAgrupacionesSAT (ID INT IDENTITY(1,1) PRIMARY KEY, Nombre NVARCHAR(100) NOT NULL, Descripcion NVARCHAR(250) NULL)
+    CREATE TABLE dbgGruposNombres (ID INT IDENTITY(1,1) PRIMARY KEY, Nombre NVARCHAR(100) NOT NULL, Fecha DATETIME NOT NULL, Usuario NVARCHAR(50) NULL)
+    CREATE TABLE dbgGruposNombresSAT (ID INT IDENTITY(1,1) PRIMARY KEY, Nombre NVARCHAR(100) NOT NULL, Fecha DATETIME NOT NULL, Usuario NVARCHAR(50) NULL)
+    CREATE TABLE dbgGruposComprobantes (ID INT IDENTITY(1,1) PRIMARY KEY, IdGrupo INT NOT NULL, IdMaestra INT NOT NULL)
+    CREATE TABLE dbgGruposComprobantesSAT (ID INT IDENTITY(1,1) PRIMARY KEY, IdGrupo INT NOT NULL, IdMaestra INT NOT NULL)
+    CREATE TABLE dbgBitacora (ID INT IDENTITY(1,1) PRIMARY KEY, Fecha DATETIME NOT NULL, Usuario NVARCHAR(50) NULL, Proceso NVARCHAR(100) NULL,
+        Archivo NVARCHAR(260) NULL, Ruta NVARCHAR(260) NULL, Registros INT NULL, Resultado NVARCHAR(250) NULL, Tipo NVARCHAR(50) NULL, Observaciones NVARCHAR(1000) NULL)
+    CREATE TABLE dbgBitacoraSAT (ID INT IDENTITY(1,1) PRIMARY KEY, Fecha DATETIME NOT NULL, Usuario NVARCHAR(50) NULL, Proceso NVARCHAR(100) NULL,
+        Archivo NVARCHAR(260) NULL, Ruta NVARCHAR(260) NULL, Registros INT NULL, Resultado NVARCHAR(250) NULL, Tipo NVARCHAR(50) NULL, Observaciones NVARCHAR(1000) NULL)
+
+    -- Plataforma: permisos de los usuarios por satelite, anexos instalados y variables de sesion
+    CREATE TABLE dbPERMISOS (ID INT IDENTITY(1,1) PRIMARY KEY, USUARIO NVARCHAR(50) NOT NULL, SATELITE NVARCHAR(50) NOT NULL, INDICE INT NOT NULL, PERMITIDO BIT NOT NULL)
+    CREATE TABLE dbAPPEXT_ASSEMBLY (ID INT IDENTITY(1,1) PRIMARY KEY, NOMBRE NVARCHAR(100) NOT NULL)
+    CREATE TABLE dbSESS_VARS (SESION NVARCHAR(50) NOT NULL, NOMBRE NVARCHAR(100) NOT NULL, VALOR NVARCHAR(1000) NULL)
+
+    -- Formatos de impresion de los documentos: reciben la lista de IDs en @gMaestraIds
+    -- (un reporte sin PROGRAMA es de todos los programas)
+    INSERT INTO dbCONF_REPORTES (NOMBRE, DESCRIPCION, TIPO, SQLSTATEMENT, ACTUALIZARPORCHK, PROGRAMA) VALUES
+        ('GetComprobantesSAT', N'Formato de impresión de comprobantes del SAT', 1, 'SELECT * FROM dbgMaestraSAT WHERE CHARINDEX('','' + CONVERT(VARCHAR(20), ID) + '','', '','' + @gMaestraIds + '','') > 0', 1, 'AuditaNET'),
+        ('GetRecibosSAT', N'Formato de impresión de recibos de nómina del SAT', 1, 'SELECT * FROM dbgMaestraSAT WHERE CHARINDEX('','' + CONVERT(VARCHAR(20), ID) + '','', '','' + @gMaestraIds + '','') > 0', 1, 'AuditaNET'),
+        ('GetComprobantes', N'Formato de impresión de comprobantes', 1, 'SELECT * FROM dbgMaestra WHERE CHARINDEX('','' + CONVERT(VARCHAR(20), ID) + '','', '','' + @gMaestraIds + '','') > 0', 1, 'Guardata'),
+        ('GetRecibos', N'Formato de impresión de recibos de nómina', 1, 'SELECT * FROM dbgMaestra WHERE CHARINDEX('','' + CONVERT(VARCHAR(20), ID) + '','', '','' + @gMaestraIds + '','') > 0', 1, 'Guardata')
+    INSERT INTO dbCONF_REPORTES_PREG (ID_REPORTE, ORDEN, FILTERNAME, FILTERPROMPT, FIELDTYPE, COMPAREOPERATOR, OBLIGATORIO, HELPID)
+        SELECT ID, 1, '@gMaestraIds', 'Documentos', 'TEXTO', '=', 1, 0 FROM dbCONF_REPORTES
+    INSERT INTO dbFILE_ATTACH (PROGRAMSEC, IDSEC, ATTACHDATE, FILENAME, FILEDATA)
+        SELECT 'dbCONF_REPORTES', ID, GETDATE(), NOMBRE + '.rpt', 0x FROM dbCONF_REPORTES
     CREATE TABLE dbComplementosPagosPagoSAT (ID INT IDENTITY(1,1) PRIMARY KEY, IdMaestra INT NULL, FechaPago DATETIME NULL, FormaDePagoP NVARCHAR(50) NULL,
         MonedaP NVARCHAR(10) NULL, TipoCambioP FLOAT NULL, Monto FLOAT NULL, NumOperacion NVARCHAR(100) NULL)
     CREATE TABLE dbComplementosPagosDoctoRelacionadoSAT (ID INT IDENTITY(1,1) PRIMARY KEY, IdPago INT NULL, IdDocumento NVARCHAR(50) NULL, IdFactura INT NULL,

@@ -29,6 +29,21 @@ namespace AuditaNETCalmera.Tests
                 SqlHelper.ExecuteNonQuery(l_Lote, Conexion);
         }
 
+        /// <summary>Carga tests/Datos/Muestra.sql; sus permisos quedan para el usuario de la sesion.</summary>
+        protected void CargarMuestra()
+        {
+            SqlHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "Muestra.sql")), Conexion);
+            Ejecutar("UPDATE dbPERMISOS SET USUARIO = @Usuario", "@Usuario", gUsuario.Iniciales);
+        }
+
+        /// <summary>Corre la verificacion de estructuras (muestra su forma de espera) en el hilo de las formas.</summary>
+        protected static int Verificar(BusinessLayer.ChkAuditaNET p_Chk = null)
+        {
+            int l_Libros = 0;
+            Pantalla.Correr(() => l_Libros = (p_Chk ?? new BusinessLayer.ChkAuditaNET()).ExecuteAssemblyBookStructure());
+            return l_Libros;
+        }
+
         protected object Escalar(string p_Sql, params object[] p_Parametros)
         {
             return SqlHelper.ExecuteScalar(p_Sql, Conexion, Parametros(p_Parametros));

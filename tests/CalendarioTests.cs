@@ -12,7 +12,7 @@ namespace AuditaNETCalmera.Tests
     {
         public CalendarioTests()
         {
-            new ChkAuditaNET().ExecuteAssemblyBookStructure();
+            Verificar();
         }
 
         private static CLS_CalendarizacionEmpresaINFO Periodo(int p_Numero) => new CLS_CalendarizacionEmpresaINFO
@@ -66,7 +66,7 @@ namespace AuditaNETCalmera.Tests
             Assert.Equal(4, Convert.ToInt32(Escalar("SELECT FOL_ACT FROM DBCONF_BLOQ WHERE NOM_BLOQ = 'BitacoraCalendarioCalmera'")));
 
             Ejecutar("DELETE FROM dbBitacoraCalendarioCalmera");
-            new ChkAuditaNET().ExecuteAssemblyBookStructure();
+            Verificar();
             Assert.Equal(new[] { 5, 6 }, Tabla("SELECT NUM_DOC FROM dbBitacoraCalendarioCalmera ORDER BY NUM_DOC").Rows.Cast<DataRow>().Select(r => (int)r[0]));
             Assert.Equal(6, Convert.ToInt32(Escalar("SELECT FOL_ACT FROM DBCONF_BLOQ WHERE NOM_BLOQ = 'BitacoraCalendarioCalmera'")));
         }

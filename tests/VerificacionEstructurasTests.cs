@@ -20,7 +20,7 @@ namespace AuditaNETCalmera.Tests
         [Fact]
         public void Verificacion_RegistraLosLibrosCreaSusTablasYElReporteDeNomina()
         {
-            int l_Libros = new ChkAuditaNET().ExecuteAssemblyBookStructure();
+            int l_Libros = Verificar();
 
             Assert.Equal(2, l_Libros);
             var l_Catalogo = Tabla("SELECT NOM_BLOQ, TAB_ENC, TAB_DET FROM DBCONF_BLOQ WHERE ENSAMBLADO = 'AuditaNET' AND NOM_BLOQ IN ('CalendarizacionEmpCalmera', 'BitacoraCalendarioCalmera') ORDER BY CVE_BLOQ");
@@ -37,11 +37,11 @@ namespace AuditaNETCalmera.Tests
         [Fact]
         public void Verificacion_SegundaCorridaNoCambiaNadaYCompletaLosCamposQueFaltan()
         {
-            new ChkAuditaNET().ExecuteAssemblyBookStructure();
+            Verificar();
             string l_Antes = Columnas("CalendarizacionEmpCalmera");
 
             var l_Segunda = new ChkAuditaNET();
-            l_Segunda.ExecuteAssemblyBookStructure();
+            Verificar(l_Segunda);
             Assert.Equal(l_Antes, Columnas("CalendarizacionEmpCalmera"));
             Assert.Equal(2, Convert.ToInt32(Escalar("SELECT COUNT(*) FROM DBCONF_BLOQ WHERE NOM_BLOQ IN ('CalendarizacionEmpCalmera', 'BitacoraCalendarioCalmera')")));
             Assert.Equal(1, Convert.ToInt32(Escalar("SELECT COUNT(*) FROM dbCONF_REPORTES WHERE NOMBRE = 'AuditaNET_NomiExcel'")));
@@ -49,7 +49,7 @@ namespace AuditaNETCalmera.Tests
 
             Ejecutar("ALTER TABLE dbCalendarizacionEmpCalmera DROP COLUMN FechaFinal");
             var l_Tercera = new ChkAuditaNET();
-            l_Tercera.ExecuteAssemblyBookStructure();
+            Verificar(l_Tercera);
             Assert.Equal(l_Antes, Columnas("CalendarizacionEmpCalmera"));
             Assert.Contains(l_Tercera.ProgressTable.Rows.Cast<DataRow>(), r => (string)r["Estado"] == "Agregado" && ((string)r["Descripcion"]).EndsWith(".FechaFinal"));
         }
@@ -59,7 +59,7 @@ namespace AuditaNETCalmera.Tests
         {
             Ejecutar("DROP TABLE dbCONF_REPORTES");
 
-            var l_Error = Assert.Throws<Exception>(() => new ChkAuditaNET().ExecuteAssemblyBookStructure());
+            var l_Error = Assert.Throws<Exception>(() => Verificar()).InnerException;
 
             Assert.StartsWith("ExecuteAssemblyBookStructure:", l_Error.Message);
             Assert.Equal(0, Convert.ToInt32(Escalar("SELECT COUNT(*) FROM DBCONF_BLOQ WHERE NOM_BLOQ = 'CalendarizacionEmpCalmera'")));

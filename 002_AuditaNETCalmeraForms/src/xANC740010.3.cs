@@ -509,15 +509,15 @@ namespace AuditaNETCalmera.Forms
                             ParametrosReport.Add("@USR", LORVAVEX.PROCNASA.GLOBAL.gUsuario.Iniciales);
                             ParametrosReport.Add("@TablaVal", Valores);
 
-                            // CurrentSatellite is compared in mixed case, unlike SatelliteName
-                            // above. Each branch first ensures its stored procedure exists, then
-                            // runs it with a timeout value of 900000.
-                            if (CurrentSatellite.ToString() == "AuditaNET")
+                            // CurrentSatellite is compared by its enum value, since names that share
+                            // a value make ToString() unreliable. Each branch first ensures its stored
+                            // procedure exists, then runs it with a timeout value of 900000.
+                            if (CurrentSatellite == SatelliteType.AuditaNET)
                             {
                                 ReportsBal_PgInfo1.VerifyBusquedaAvanzadaCalmeraSP();
                                 datosAUDITANET = SqlHelper.GetTableFromStoredProcedure("usp_RPT_BUSQUEDAAVANZADATRISA", ParametrosReport, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString, 900000);
                             }
-                            if (CurrentSatellite.ToString() == "Guardata")
+                            if (CurrentSatellite == SatelliteType.Guardata)
                             {
                                 ReportsBal_PgInfo1.VerifyBusquedaAvanzadaCalmeraGuardataSP();
                                 datosAUDITANET = SqlHelper.GetTableFromStoredProcedure("usp_RPT_BUSQUEDAAVANZADATRISAGUARDATA", ParametrosReport, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString, 900000);

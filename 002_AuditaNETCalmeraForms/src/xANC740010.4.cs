@@ -12,28 +12,16 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraBars.Navigation;
 using DevExpress.Data;
 using DevExpress.XtraSplashScreen;
-using DevExpress.LookAndFeel;
-using DevExpress.XtraTab;
 using Microsoft.VisualBasic.FileIO;
 
-using LORVAVEX.MINETRA.Core.EntityObjects;
-using LORVAVEX.MINETRA.Core.BusinessLayer;
 using LORVAVEX.MINETRA.WinForms;
-using LORVAVEX.MINETRA.Export;
-using LORVAVEX.MINETRA.WinForms.Controls;
 using LORVAVEX.MINETRA.WinForms.Common;
-using LORVAVEX.MINETRA.Logic.Common;
 using LORVAVEX.PROCNASA.Controls;
 using LORVAVEX.PROCNASA.BackgroundTask;
-using LORVAVEX.MINETRA.WinForms.Wizard;
-using LORVAVEX.MINETRA.Data.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
-using LORVAVEX.MINETRA.Satelites.Guardata.Core.Configuration;
 
 #endregion
 
@@ -230,11 +218,11 @@ namespace AuditaNETCalmera.Forms
                     if (TempGridCheckMarkSelection != null && TempGridCheckMarkSelection.SelectedCount > 0)
                     {
                         List<CLS_gMaestraInfo> selectedDocs = new List<CLS_gMaestraInfo>();
-                        // Rows that are not CLS_gMaestraInfo are added as null. Count therefore
+                        // Rows without a document (no ID) are added as null. Count therefore
                         // equals SelectedCount, and the check below only guards against an empty
                         // selection.
                         for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++)
-                            selectedDocs.Add((TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo));
+                            selectedDocs.Add(GetSelectedMaestra(i));
                         if (selectedDocs.Count > 0)
                         {
                             using (var form = new xANC140010())
@@ -278,7 +266,7 @@ namespace AuditaNETCalmera.Forms
                         {
                             List<CLS_gMaestraInfo> selectedDocs = new List<CLS_gMaestraInfo>();
                             for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++)
-                                selectedDocs.Add((TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo));
+                                selectedDocs.Add(GetSelectedMaestra(i));
                             if (selectedDocs.Count > 0)
                             {
                                 using (var form = new xANC150010())
@@ -335,7 +323,7 @@ namespace AuditaNETCalmera.Forms
                         {
                             for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++)
                             {
-                                CLS_gMaestraInfo selectedDoc = (TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo);
+                                CLS_gMaestraInfo selectedDoc = GetSelectedMaestra(i);
                                 if (selectedDoc != null)
                                 {
                                     // The record is marked cancelled in memory before the

@@ -17,7 +17,6 @@ using System.Xml;
 using DevExpress.XtraSplashScreen;
 using AuditaNETCalmera.Forms;
 using AuditaNETCalmera.Forms.Grupos;
-using AuditaNETCalmera.Forms.Clasificaciones;
 using LORVAVEX.MINETRA.WinForms.Common;
 using System.Windows.Forms;
 using LORVAVEX.MINETRA.CoreFoundation.Common;
@@ -57,7 +56,7 @@ namespace AuditaNETCalmera.Forms
                     // other input, so ribbon clicks can arrive while this loop runs; this handler
                     // does not check bEnableEvents.
                     Application.DoEvents();
-                    CLS_gMaestraInfo gMaestraInfo = TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo;
+                    CLS_gMaestraInfo gMaestraInfo = GetSelectedMaestra(i);
                     if (gMaestraInfo != null)
                     {
                         // Counted from the flag as loaded, before any update below, so this total
@@ -193,7 +192,7 @@ namespace AuditaNETCalmera.Forms
                         List<String> gMaestraIDs = new List<String>();
                         for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++)
                         {
-                            CLS_gMaestraInfo gMaestraInfo = TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo;
+                            CLS_gMaestraInfo gMaestraInfo = GetSelectedMaestra(i);
                             if (gMaestraInfo != null)
                                 gMaestraIDs.Add(gMaestraInfo.ID.ToString());
                         }
@@ -260,10 +259,10 @@ namespace AuditaNETCalmera.Forms
                     if (TempGridCheckMarkSelection == null) throw new Exception("Debe seleccionar al menos un Comprobante para hacer el Grupo."); 
                     if (!(TempGridCheckMarkSelection.SelectedCount > 0)) throw new Exception("Debe seleccionar al menos un Comprobante para hacer el Grupo.");
                     List<CLS_gMaestraInfo> gMaestraInfoList = new List<CLS_gMaestraInfo>();
-                    // Rows that are not CLS_gMaestraInfo are added as null rather than skipped, so
+                    // Rows without a document (no ID) are added as null rather than skipped, so
                     // the list count always equals the selection count and the check below passes
                     // whenever anything is selected.
-                    for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++) gMaestraInfoList.Add(TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo);
+                    for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++) gMaestraInfoList.Add(GetSelectedMaestra(i));
                     if (gMaestraInfoList.Count > 0)
                     {
                         xANC300010 gruposForm = new Grupos.xANC300010();
@@ -348,7 +347,7 @@ namespace AuditaNETCalmera.Forms
                         if (SesionId > 0)
                         {
                             
-                            CLS_gMaestraInfo gMaestraInfo = TempGridCheckMarkSelection.GetSelectedRow(0) as CLS_gMaestraInfo;
+                            CLS_gMaestraInfo gMaestraInfo = GetSelectedMaestra(0);
                             if (gMaestraInfo != null)
                             {
                                 // Each value is stored as a string under a fixed key; a reader of
@@ -557,9 +556,9 @@ namespace AuditaNETCalmera.Forms
                     {
                         using (xANV100010 verACform = new xANV100010())
                         {
-                            // If the row is not CLS_gMaestraInfo, this is null and the next line
+                            // If the row has no document (no ID), this is null and the next line
                             // throws into the catch.
-                            CLS_gMaestraInfo gMaestra = TempGridCheckMarkSelection.GetSelectedRow(0) as CLS_gMaestraInfo;
+                            CLS_gMaestraInfo gMaestra = GetSelectedMaestra(0);
                            if(gMaestra.Cancelado==false)
                             {
                                 MessageBox.Show("Este comprobante no está cancelado");

@@ -13,7 +13,7 @@ using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects;
 using LORVAVEX.MINETRA.WinForms.Common;
 using LORVAVEX.MINETRA.WinForms.eBook;
-using LORVAVEX.EVRERA.BusinessLayer;
+using LORVAVEX.PROCNASA.BusinessLayer;
 
 #endregion
 
@@ -209,9 +209,9 @@ namespace AuditaNETCalmera.Forms {
                         throw new Exception("Solamente se puede seleccionar un comprobante");
                     }
 
-                    // If the selected row is not a CLS_gMaestraInfo the cast yields null, and the
+                    // If the selected row has no document (no ID) this is null, and the
                     // user sees "El comprobante no existe".
-                    var comprobante = TempGridCheckMarkSelection.GetSelectedRow(0) as CLS_gMaestraInfo;
+                    var comprobante = GetSelectedMaestra(0);
                     if (comprobante == null) {
                         throw new Exception("El comprobante no existe");
                     }
@@ -262,7 +262,7 @@ namespace AuditaNETCalmera.Forms {
 
                             if (openFileDialog.ShowDialog() == DialogResult.OK) {
                                 var infoFileAttach = new CLS_FileAttachInfo();
-                                var bFileAttach = new CLS_FileAttach { ConnectionString = LORVAVEX.EVRERA.GLOBAL.CONFIG.SystemConnectionString };
+                                var bFileAttach = new CLS_FileAttach { ConnectionString = LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString };
 
                                 infoFileAttach.AttachDate = DateTime.Today;
                                 infoFileAttach.IdSec = comprobante.ID;
@@ -321,7 +321,7 @@ namespace AuditaNETCalmera.Forms {
                         var fbDialog = new FolderBrowserDialog();
 
                         // Esta licencia abre el explorador de carpetas en el perfil del usuario
-                        if (LORVAVEX.EVRERA.GLOBAL.CONFIG.LicenseSerial == "CUST-EXMP-LE00-0000") {
+                        if (LORVAVEX.PROCNASA.GLOBAL.CONFIG.LicenseSerial == "CUST-EXMP-LE00-0000") {
                             fbDialog.RootFolder = Environment.SpecialFolder.UserProfile;
                         }
 

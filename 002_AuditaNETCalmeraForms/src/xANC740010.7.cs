@@ -10,7 +10,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LORVAVEX.MINETRA.CoreFoundation.CHK_NET.EntityObjects;
 using LORVAVEX.MINETRA.CoreFoundation.Chk_Net.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer;
@@ -65,7 +64,7 @@ namespace AuditaNETCalmera.Forms
                         {
                             for (int i = 0; i < this.TempGridCheckMarkSelection.SelectedCount; i++)
                             {
-                                var gmaestraInfo = this.TempGridCheckMarkSelection.GetSelectedRow(i) as CLS_gMaestraInfo;
+                                var gmaestraInfo = this.GetSelectedMaestra(i);
 
                                 if (gmaestraInfo != null)
                                 {

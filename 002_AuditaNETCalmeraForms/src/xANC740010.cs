@@ -12,7 +12,6 @@ using LORVAVEX.MINETRA.CoreFoundation.eBook;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer.InternalBooks;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects;
-using LORVAVEX.MINETRA.Logic;
 using LORVAVEX.MINETRA.Satelites.AuditaNET.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects;
@@ -21,20 +20,14 @@ using LORVAVEX.MINETRA.WinForms.Common;
 using LORVAVEX.MINETRA.WinForms.Common.Classes;
 using LORVAVEX.PROCNASA;
 using LORVAVEX.PROCNASA.BackgroundTask;
-using LORVAVEX.PROCNASA.Classes;
 using LORVAVEX.PROCNASA.Controls;
-using LORVAVEX.PROCNASA.Debugger;
-using LORVAVEX.PROCNASA.Properties;
-using AuditaNETCoreCalmera.Forms;
 using AuditaNETCoreCalmera.EntityObjects;
-using AuditaNETCoreCalmera.BaseForms;
 using System;
 using System.Data;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using LORVAVEX.MINETRA.Satelites.Guardata.Core.CFDI;
 
 namespace AuditaNETCalmera.Forms
 {
@@ -280,7 +273,7 @@ namespace AuditaNETCalmera.Forms
                     AgrupacionesList = new List<CLS_AgrupacionesInfo>();
 
                 //Verificar si ha sido instalado el anexo de FacturaK
-                List<string> Anexos = CLS_AppExtAssemblyBookConfig.GetInstalledAssemblies(GLOBAL.CONFIG);
+                List<string> Anexos = CLS_AppExtAssemblyBookConfig.GetInstalledAssemblies(LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString);
 
                 // The two AC buttons, hidden above, come back only when an installed assembly is
                 // named exactly "Facturak". The comparison is case-sensitive.
@@ -330,6 +323,16 @@ namespace AuditaNETCalmera.Forms
                     AgrupacionesList = new List<CLS_AgrupacionesInfo>();
             }
         }
+        /// <summary>
+        /// The document of a selected row, read by the row's ID through the satellite's business
+        /// object (the grid shows a DataTable). A row without an ID gives null.
+        /// </summary>
+        private CLS_gMaestraInfo GetSelectedMaestra(int index)
+        {
+            object id = ((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(index)).Row["ID"];
+            return id == DBNull.Value ? null : CurrentSettings.m_gMaestraBAL.GetEntityObject(Convert.ToInt32(id));
+        }
+
         /// <summary>
         /// The first editor always gets the first day of the current month and the second gets the
         /// current date and time. The bEnableEvents flag ends up false.

@@ -84,7 +84,7 @@ namespace BusinessLayer
                     SqlHelper.CHKConnections = l_ObjCHKConnections;
 
                     //Mosstrar Form
-                    SplashScreenManager.ShowForm(new Form(), typeof(WaitForm1), true, true, false);
+                    SplashScreenManager.ShowForm(new Form(), typeof(AuditaNETCalmera.WaitForm1), true, true, false);
                     SplashScreenManager.Default.SetWaitFormDescription("Verificando estructuras...");
 
                     // The structure check, the log update and the default report all run inside

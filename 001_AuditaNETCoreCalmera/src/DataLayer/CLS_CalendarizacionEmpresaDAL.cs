@@ -58,6 +58,21 @@ namespace DataLayer
         }
 
         /// <summary>
+        /// Los periodos vigentes (NUM_DOC positivo) del año, en orden de fecha.
+        /// </summary>
+        public List<ENT.CLS_CalendarizacionEmpresaINFO> GetEntityObjects(int Anio)
+        {
+            var list = new List<ENT.CLS_CalendarizacionEmpresaINFO>();
+            if (!string.IsNullOrEmpty(HeaderTableName))
+            {
+                string query = string.Format("SELECT * FROM {0} WHERE NUM_DOC > 0 AND Anio = @Anio ORDER BY Fechainicio, Frecuencia, Periodo", HeaderTableName);
+                foreach (DataRow row in SqlHelper.ExecuteDatatable(query, ConnectionString, new System.Collections.Hashtable { { "@Anio", Anio } }).Rows)
+                    list.Add(GetEntityObject(row));
+            }
+            return list;
+        }
+
+        /// <summary>
         /// Maps a header row to the entity and leaves DBNull columns at the entity defaults.
         /// </summary>
         private ENT.CLS_CalendarizacionEmpresaINFO GetEntityObject(DataRow row)

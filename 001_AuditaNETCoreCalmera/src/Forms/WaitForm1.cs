@@ -1,4 +1,4 @@
-namespace BusinessLayer
+namespace AuditaNETCalmera
 {
     /// <summary>
     /// Forma de espera que se muestra mientras corre la verificacion de estructuras.

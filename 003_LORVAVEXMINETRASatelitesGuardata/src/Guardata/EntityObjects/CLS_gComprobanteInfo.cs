@@ -5,6 +5,10 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects
     /// </summary>
     public class CLS_gComprobanteInfo
     {
+        public int ID { get; set; }
+        public int IdMaestra { get; set; }
+        public string SelloCFD { get; set; }
+
         public class FieldNames
         {
             public string IdMaestra { get; } = "IdMaestra";

@@ -1,3 +1,5 @@
+using System;
+
 namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects
 {
     /// <summary>
@@ -5,6 +7,32 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.EntityObjects
     /// </summary>
     public class CLS_gMaestraInfo
     {
+        public int ID { get; set; }
+        public string uuid { get; set; }
+        public int Año { get; set; }
+        /// <summary>Nombre del mes al que se asigna el documento (Enero, Febrero...).</summary>
+        public string Mes { get; set; }
+        public string Origen { get; set; }
+        public string TipoComprobante { get; set; }
+        public string VersionCFDI { get; set; }
+        public string Serie { get; set; }
+        public string Folio { get; set; }
+        public string RFCEmisor { get; set; }
+        public string RazonSocialEmisor { get; set; }
+        public string RFCReceptor { get; set; }
+        public string Moneda { get; set; }
+        public double TipoDeCambio { get; set; }
+        public double Total { get; set; }
+        public bool Cancelado { get; set; }
+        public string Informacion { get; set; }
+        public DateTime FechaCambioEstatus { get; set; }
+        public string AcuseCancelado { get; set; }
+        public int AgrupacionId { get; set; }
+        public int IdPDF { get; set; }
+        public string XML { get; set; }
+        /// <summary>Los importes ya estan en moneda nacional.</summary>
+        public bool SeConvirtioMXN { get; set; }
+
         /// <summary>
         /// Nombres de las columnas de la maestra; la busqueda los muestra en mayusculas.
         /// </summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects;
 using LORVAVEX.PROCNASA.DataAccess;
 using LORVAVEX.PROCNASA.GLOBAL;
@@ -30,6 +31,46 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBook.BusinessLayer
                 SQLStatement = l_Row["SQLSTATEMENT"].ToString(),
                 ActualizarPorChk = Convert.ToBoolean(l_Row["ACTUALIZARPORCHK"])
             };
+        }
+
+        /// <summary>Los reportes del programa y los comunes a todos los programas, por nombre.</summary>
+        public List<CLS_ReportInfo> GetReports(string p_ProgramName)
+        {
+            var l_Result = new List<CLS_ReportInfo>();
+            foreach (DataRow l_Row in SqlHelper.ExecuteDatatable("SELECT NOMBRE FROM dbCONF_REPORTES WHERE PROGRAMA IS NULL OR PROGRAMA = @Programa ORDER BY NOMBRE", ConnectionString, new Hashtable { { "@Programa", p_ProgramName } }).Rows)
+                l_Result.Add(GetReport(l_Row[0].ToString()));
+            return l_Result;
+        }
+
+        /// <summary>Las preguntas del reporte, en su orden.</summary>
+        public List<CLS_ReportQuestionInfo> GetQuestions(int p_ReportId)
+        {
+            var l_Result = new List<CLS_ReportQuestionInfo>();
+            foreach (DataRow l_Row in SqlHelper.ExecuteDatatable("SELECT * FROM dbCONF_REPORTES_PREG WHERE ID_REPORTE = @Id ORDER BY ORDEN", ConnectionString, new Hashtable { { "@Id", p_ReportId } }).Rows)
+                l_Result.Add(new CLS_ReportQuestionInfo
+                {
+                    FilterName = l_Row["FILTERNAME"].ToString(),
+                    FilterPrompt = l_Row["FILTERPROMPT"].ToString(),
+                    FieldType = l_Row["FIELDTYPE"].ToString(),
+                    CompareOperator = l_Row["COMPAREOPERATOR"].ToString(),
+                    Obligatorio = Convert.ToBoolean(l_Row["OBLIGATORIO"]),
+                    HelpId = Convert.ToInt32(l_Row["HELPID"])
+                });
+            return l_Result;
+        }
+
+        /// <summary>
+        /// Escribe en la carpeta el formato (.rpt) adjunto al reporte y regresa su ruta; null cuando
+        /// el reporte no tiene formato.
+        /// </summary>
+        public string GetRPTFilePath(string p_Folder, int p_ReportId)
+        {
+            var l_Layout = new CLS_FileAttach { ConnectionString = ConnectionString }.GetFileAttach("dbCONF_REPORTES", p_ReportId);
+            if (l_Layout == null) return null;
+            Directory.CreateDirectory(p_Folder);
+            string l_Path = Path.Combine(p_Folder, l_Layout.FileName);
+            File.WriteAllBytes(l_Path, l_Layout.FileData ?? new byte[0]);
+            return l_Path;
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects
         public int IdSec { get; set; }
         public DateTime AttachDate { get; set; }
         public string FileName { get; set; }
+        public string ContentType { get; set; }
         public byte[] FileData { get; set; }
     }
 }

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace AuditaNETCalmera.Tests
+{
+    /// <summary>
+    /// Las formas de las pruebas corren en un solo hilo STA. Los mensajes (MessageBox) que aparecen
+    /// se contestan con las respuestas en cola (Sí/Aceptar cuando no hay) y su texto queda en Mensajes.
+    /// </summary>
+    public static class Pantalla
+    {
+        private static readonly BlockingCollection<Action> s_Cola = new BlockingCollection<Action>();
+        public static readonly List<string> Mensajes = new List<string>();
+        public static readonly Queue<DialogResult> Respuestas = new Queue<DialogResult>();
+        private static System.Windows.Forms.Timer s_Contestador;
+
+        static Pantalla()
+        {
+            var l_Hilo = new Thread(() =>
+            {
+                // El hilo no hereda el contexto del ejecutor de pruebas: los avisos de los procesos
+                // en segundo plano vuelven a este hilo, como en el programa.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (var l_Accion in s_Cola.GetConsumingEnumerable()) l_Accion();
+            }) { IsBackground = true };
+            l_Hilo.SetApartmentState(ApartmentState.STA);
+            l_Hilo.Start();
+        }
+
+        /// <summary>Corre la accion en el hilo de las formas y espera a que termine.</summary>
+        public static void Correr(Action p_Accion)
+        {
+            Exception l_Error = null;
+            using (var l_Fin = new ManualResetEventSlim())
+            {
+                s_Cola.Add(() =>
+                {
+                    try
+                    {
+                        if (s_Contestador == null)
+                        {
+                            s_Contestador = new System.Windows.Forms.Timer { Interval = 100 };
+                            s_Contestador.Tick += (s, e) => Contestar();
+                            s_Contestador.Start();
+                        }
+                        p_Accion();
+                    }
+                    catch (Exception ex) { l_Error = ex; }
+                    finally { l_Fin.Set(); }
+                });
+                l_Fin.Wait();
+            }
+            if (l_Error != null) throw new Exception(l_Error.Message, l_Error);
+        }
+
+        private static void Contestar()
+        {
+            foreach (Form l_Forma in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                Mensajes.Add((string)l_Forma.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_Forma));
+                l_Forma.DialogResult = Respuestas.Count > 0 ? Respuestas.Dequeue() : DialogResult.Yes;
+            }
+        }
+
+        /// <summary>Atiende los eventos de la forma hasta que la condicion se cumple.</summary>
+        public static void Esperar(Func<bool> p_Condicion, int p_Milisegundos = 30000)
+        {
+            var l_Limite = DateTime.Now.AddMilliseconds(p_Milisegundos);
+            while (!p_Condicion())
+            {
+                if (DateTime.Now > l_Limite) throw new TimeoutException("La forma no terminó a tiempo. Mensajes: " + string.Join(" / ", Mensajes));
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Un campo privado de una forma (sus controles).</summary>
+        public static T Campo<T>(object p_Objeto, string p_Nombre)
+        {
+            for (var l_Tipo = p_Objeto.GetType(); l_Tipo != null; l_Tipo = l_Tipo.BaseType)
+            {
+                var l_Campo = l_Tipo.GetField(p_Nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (l_Campo != null) return (T)l_Campo.GetValue(p_Objeto);
+            }
+            throw new MissingFieldException(p_Objeto.GetType().Name, p_Nombre);
+        }
+    }
+}
