@@ -10,13 +10,18 @@ namespace AuditaNETCalmera.Tests
 {
     /// <summary>
     /// Las formas de las pruebas corren en un solo hilo STA. Los mensajes (MessageBox) que aparecen
-    /// se contestan con las respuestas en cola (Sí/Aceptar cuando no hay) y su texto queda en Mensajes.
+    /// se contestan con las respuestas en cola (Sí/Aceptar cuando no hay) y su texto queda en Mensajes;
+    /// los dialogos de archivo y de carpeta escogen la ruta en cola (sin ruta, se cancelan).
     /// </summary>
     public static class Pantalla
     {
         private static readonly BlockingCollection<Action> s_Cola = new BlockingCollection<Action>();
         public static readonly List<string> Mensajes = new List<string>();
         public static readonly Queue<DialogResult> Respuestas = new Queue<DialogResult>();
+        public static readonly Queue<string> Rutas = new Queue<string>();
+        /// <summary>Lo que la prueba hace con cada forma modal del programa que se abre (leerla, cerrarla).</summary>
+        public static Action<Form> AlMostrar;
+        private static readonly HashSet<Form> s_Atendidas = new HashSet<Form>();
         private static System.Windows.Forms.Timer s_Contestador;
 
         static Pantalla()
@@ -64,6 +69,26 @@ namespace AuditaNETCalmera.Tests
             {
                 Mensajes.Add((string)l_Forma.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_Forma));
                 l_Forma.DialogResult = Respuestas.Count > 0 ? Respuestas.Dequeue() : DialogResult.Yes;
+            }
+            foreach (Form l_Forma in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Namespace.StartsWith("AuditaNETCalmera")).ToList())
+                if (s_Atendidas.Add(l_Forma) && AlMostrar != null)
+                    AlMostrar(l_Forma);
+            const BindingFlags l_Privado = BindingFlags.NonPublic | BindingFlags.Instance;
+            foreach (Form l_Forma in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToList())
+            {
+                object l_Dialogo = l_Forma.GetType().GetField("owner", l_Privado).GetValue(l_Forma);
+                if (Rutas.Count == 0)
+                    l_Forma.DialogResult = DialogResult.Cancel;
+                else if (l_Dialogo is FileDialog)
+                {
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", l_Privado).GetValue(l_Dialogo)).Text = Rutas.Dequeue();
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", l_Privado).GetValue(l_Dialogo)).PerformClick();
+                }
+                else
+                {
+                    ((FolderBrowserDialog)l_Dialogo).SelectedPath = Rutas.Dequeue();
+                    l_Forma.DialogResult = DialogResult.OK;
+                }
             }
         }
 
