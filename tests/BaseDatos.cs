@@ -12,7 +12,8 @@ using Xunit;
 namespace AuditaNETCalmera.Tests
 {
     /// <summary>
-    /// Cada prueba trabaja en una base nueva del sustituto de SQL Server (puerto 14330), creada con
+    /// Cada prueba trabaja en una base nueva del sustituto de SQL Server (puerto 14330, o el de
+    /// AUDITANET_SQL_PORT), creada con
     /// database/Esquema.sql, y deja su cadena de conexion en CONFIG como lo hace el programa.
     /// </summary>
     public abstract class BaseDatos
@@ -21,7 +22,8 @@ namespace AuditaNETCalmera.Tests
 
         protected BaseDatos()
         {
-            Conexion = string.Format("server=127.0.0.1,14330;uid=sa;pwd=x;database=Prueba{0:N}", Guid.NewGuid());
+            string l_Puerto = Environment.GetEnvironmentVariable("AUDITANET_SQL_PORT") ?? "14330";
+            Conexion = string.Format("server=127.0.0.1,{0};uid=sa;pwd=x;database=Prueba{1:N}", l_Puerto, Guid.NewGuid());
             CONFIG.SystemConnectionString = Conexion;
             SqlHelper.CHKConnections = null;
             string l_Esquema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Esquema.sql"));
