@@ -47,6 +47,20 @@ namespace AuditaNETCalmera.Tests
             return Resultado;
         }
 
+        /// <summary>Busca sin esperar resultados; regresa lo que quedo en el grid (null cuando no busco).</summary>
+        public DataTable BuscarSinEsperar(string p_BuscarPor, params string[] p_Valores)
+        {
+            Pantalla.Correr(() =>
+            {
+                Pantalla.Campo<ComboBoxEdit>(Forma, "BusquedaPorcomboBoxEdit").SelectedItem = p_BuscarPor;
+                Pantalla.Campo<System.Windows.Forms.TextBox>(Forma, "textBoxListaEFC").Text = string.Join("\r\n", p_Valores);
+                Grid.DataSource = null;
+                Pantalla.Campo<SimpleButton>(Forma, "SearchSimpleButton").PerformClick();
+                Pantalla.Esperar(() => Pantalla.Campo<bool>(Forma, "bEnableEvents"));
+            });
+            return Resultado;
+        }
+
         /// <summary>Marca los renglones con esos UUID.</summary>
         public void Marcar(params string[] p_Uuids)
         {

@@ -6,7 +6,7 @@ CREATE PROCEDURE [dbo].[usp_RPT_BUSQUEDAAVANZADATRISA]
 AS
 BEGIN
     SET NOCOUNT ON
-    -- @BusquedaPor: UUID, FOLIO, UUID CSV or FOLIO CSV. Returns every column of the master table.
+    -- @BusquedaPor: UUID, FOLIO, UUID CSV or FOLIO CSV. One row per listed value found (a value listed twice gives its document twice), every column of the master table.
     SELECT M.ID AS ID, M.UUID AS UUID, M.Anio AS ANIO, M.Mes AS MES, M.Origen AS ORIGEN,
            M.TipoComprobante AS TIPOCOMPROBANTE, M.Version AS VERSION, M.Serie AS SERIE, M.Folio AS FOLIO,
            M.FechaFacturacion AS FECHAFACTURACION, M.FechaTimbrado AS FECHATIMBRADO,
@@ -24,8 +24,8 @@ BEGIN
            M.Observaciones2 AS OBSERVACIONES2, M.Observaciones3 AS OBSERVACIONES3,
            M.Observaciones4 AS OBSERVACIONES4, M.Observaciones5 AS OBSERVACIONES5, M.XML AS XML
     FROM dbgMaestraSAT M
+    INNER JOIN @TablaVal V ON (@BusquedaPor LIKE 'FOLIO%' AND M.Folio = LTRIM(RTRIM(V.Valor)))
+        OR (@BusquedaPor NOT LIKE 'FOLIO%' AND M.UUID = LTRIM(RTRIM(V.Valor)))
     WHERE M.Origen = @Origen
-      AND ((@BusquedaPor LIKE 'FOLIO%' AND M.Folio IN (SELECT LTRIM(RTRIM(Valor)) FROM @TablaVal))
-        OR (@BusquedaPor NOT LIKE 'FOLIO%' AND M.UUID IN (SELECT LTRIM(RTRIM(Valor)) FROM @TablaVal)))
     ORDER BY M.ID
 END
