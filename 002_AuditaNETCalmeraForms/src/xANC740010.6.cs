@@ -376,6 +376,8 @@ namespace AuditaNETCalmera.Forms {
                                 gComprobanteInfo.RFCReceptor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(j)).Row["RFCRECEPTOR"]).ToString();
 
                                 gComprobanteInfo.uuid = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(j)).Row["UUID"]).ToString();
+                                gComprobanteInfo.Serie = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(j)).Row["SERIE"]).ToString();
+                                gComprobanteInfo.Folio = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(j)).Row["FOLIO"]).ToString();
 
                                 if (gComprobanteInfo != null) {
                                     // Rows marked as lookup failures count as problems and no XML
