@@ -8,10 +8,10 @@ BEGIN
     -- One row per document and tax: ID, UUID, IMP (tax name), IMPORTE.
     SELECT M.ID AS ID, M.UUID AS UUID, 'IVA' AS IMP, M.Iva AS IMPORTE
     FROM dbgMaestraSAT M
-    WHERE M.Anio = @ANIO AND M.Mes = @MES AND M.Origen = @ORIGEN AND ISNULL(M.Iva, 0) <> 0
+    WHERE M.Anio = @ANIO AND dbo.FN_GETMONTH_NUMNAME(M.Mes) = dbo.FN_GETMONTH_NUMNAME(@MES) AND M.Origen = @ORIGEN AND ISNULL(M.Iva, 0) <> 0
     UNION ALL
     SELECT M.ID, M.UUID, 'ISH', M.ISHImporte
     FROM dbgMaestraSAT M
-    WHERE M.Anio = @ANIO AND M.Mes = @MES AND M.Origen = @ORIGEN AND ISNULL(M.ISHImporte, 0) <> 0
+    WHERE M.Anio = @ANIO AND dbo.FN_GETMONTH_NUMNAME(M.Mes) = dbo.FN_GETMONTH_NUMNAME(@MES) AND M.Origen = @ORIGEN AND ISNULL(M.ISHImporte, 0) <> 0
     ORDER BY ID, IMP
 END

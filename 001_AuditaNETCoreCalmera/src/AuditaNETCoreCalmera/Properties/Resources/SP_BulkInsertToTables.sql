@@ -12,7 +12,7 @@ BEGIN
         M.Moneda, M.TipoCambio, M.Subtotal, M.Descuento, M.Total, M.RFCEmisor, M.RazonSocialEmisor,
         M.RFCReceptor, M.RazonSocialReceptor
     FROM dbgMaestraSAT M
-    WHERE M.Anio = @Anio AND M.Mes = @Mes
+    WHERE M.Anio = @Anio AND dbo.FN_GETMONTH_NUMNAME(M.Mes) = dbo.FN_GETMONTH_NUMNAME(@Mes)
       AND NOT EXISTS (SELECT 1 FROM dbgComprobanteSATENC C WHERE C.IdMaestra = M.ID)
     SELECT @@ROWCOUNT AS Registros
 END

@@ -9,4 +9,4 @@ FROM dbgMaestraSAT M
 JOIN dbgComprobanteSATENC C ON C.IdMaestra = M.ID
 JOIN dbgComprobanteSATDET D ON D.IdComprobante = C.ID
 WHERE M.Anio = @ANIO AND M.Origen = @ORIGEN AND M.TipoComprobante = 'Ingreso' AND M.Cancelado = 0
-ORDER BY M.Mes, D.ClaveProdServ
+ORDER BY dbo.FN_GETMONTH_NUMNAME(M.Mes), D.ClaveProdServ

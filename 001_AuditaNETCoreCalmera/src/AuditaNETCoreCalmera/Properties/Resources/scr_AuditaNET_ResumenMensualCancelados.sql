@@ -6,5 +6,5 @@ SELECT M.UUID, M.TipoComprobante AS TIPOCOMPROBANTE, M.Serie AS SERIE, M.Folio A
        M.Moneda AS MONEDA, M.Total AS TOTAL, M.PolizaGenerada AS POLIZAGENERADA,
        M.CanceladoContabilizado AS CANCELADOCONTABILIZADO, @INICIALES AS USUARIO
 FROM dbgMaestraSAT M
-WHERE M.Anio = @ANIO AND M.Mes = @MES AND M.Origen = @ORIGEN AND M.Cancelado = 1
+WHERE M.Anio = @ANIO AND dbo.FN_GETMONTH_NUMNAME(M.Mes) = dbo.FN_GETMONTH_NUMNAME(@MES) AND M.Origen = @ORIGEN AND M.Cancelado = 1
 ORDER BY M.FechaTimbrado, M.UUID

@@ -8,6 +8,6 @@ SELECT CASE WHEN M.Origen = 'Proveedores' THEN M.RFCEmisor ELSE M.RFCReceptor EN
        SUM(ISNULL(M.Total, 0) * ISNULL(NULLIF(M.TipoCambio, 0), 1)) AS TOTAL,
        @INICIALES AS USUARIO
 FROM dbgMaestraSAT M
-WHERE M.Anio = @ANIO AND M.Mes = @MES AND M.Origen = @ORIGEN AND (@CANCELADOS = 1 OR M.Cancelado = 0)
+WHERE M.Anio = @ANIO AND dbo.FN_GETMONTH_NUMNAME(M.Mes) = dbo.FN_GETMONTH_NUMNAME(@MES) AND M.Origen = @ORIGEN AND (@CANCELADOS = 1 OR M.Cancelado = 0)
 GROUP BY CASE WHEN M.Origen = 'Proveedores' THEN M.RFCEmisor ELSE M.RFCReceptor END, M.TipoComprobante
 ORDER BY RFC, TIPOCOMPROBANTE

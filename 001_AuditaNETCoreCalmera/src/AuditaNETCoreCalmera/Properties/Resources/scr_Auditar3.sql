@@ -21,5 +21,5 @@ LEFT JOIN @gRecibosSAT@ RS ON RS.IdMaestra = S.ID
 LEFT JOIN @gRecibos@ RG ON RG.IdMaestra = G.ID
 WHERE S.Origen = @ORIGEN
   AND ((@PORFECHATIMBRADO = 1 AND YEAR(S.FechaTimbrado) = @ANIO AND MONTH(S.FechaTimbrado) = @MES)
-    OR (@PORFECHATIMBRADO <> 1 AND S.Anio = @ANIO AND S.Mes = @MES))
+    OR (@PORFECHATIMBRADO <> 1 AND S.Anio = @ANIO AND dbo.FN_GETMONTH_NUMNAME(S.Mes) = dbo.FN_GETMONTH_NUMNAME(@MES)))
 ORDER BY S.FechaTimbrado, S.UUID

@@ -8,4 +8,4 @@ SELECT M.Mes AS MES, M.TipoComprobante AS TIPOCOMPROBANTE, COUNT(*) AS COMPROBAN
 FROM dbgMaestraSAT M
 WHERE M.Anio = @ANIO AND M.Origen = @ORIGEN AND M.Cancelado = 0
 GROUP BY M.Mes, M.TipoComprobante
-ORDER BY M.Mes, M.TipoComprobante
+ORDER BY dbo.FN_GETMONTH_NUMNAME(M.Mes), M.TipoComprobante

@@ -10,6 +10,6 @@ BEGIN
            R.Impuesto AS IMPUESTO, R.TasaOCuota AS TASAOCUOTA, R.Importe AS IMPORTERETENIDO
     FROM Aud_IR R
     JOIN dbgMaestraSAT M ON M.ID = R.IdMaestra
-    WHERE M.Anio = @ANIO AND M.Mes = @MES AND M.Origen = @ORIGEN AND M.Cancelado = 0
+    WHERE M.Anio = @ANIO AND dbo.FN_GETMONTH_NUMNAME(M.Mes) = dbo.FN_GETMONTH_NUMNAME(@MES) AND M.Origen = @ORIGEN AND M.Cancelado = 0
     ORDER BY M.FechaTimbrado, R.Impuesto
 END
