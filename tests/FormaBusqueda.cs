@@ -36,19 +36,16 @@ namespace AuditaNETCalmera.Tests
         /// <summary>Escribe los valores (uno por renglon) y busca; regresa lo que muestra el grid.</summary>
         public DataTable Buscar(string p_BuscarPor, params string[] p_Valores)
         {
-            Pantalla.Correr(() =>
-            {
-                Pantalla.Campo<ComboBoxEdit>(Forma, "BusquedaPorcomboBoxEdit").SelectedItem = p_BuscarPor;
-                Pantalla.Campo<System.Windows.Forms.TextBox>(Forma, "textBoxListaEFC").Text = string.Join("\r\n", p_Valores);
-                Grid.DataSource = null;
-                Pantalla.Campo<SimpleButton>(Forma, "SearchSimpleButton").PerformClick();
-                Pantalla.Esperar(() => Grid.DataSource != null);
-            });
-            return Resultado;
+            return Buscar(p_BuscarPor, p_Valores, () => Grid.DataSource != null);
         }
 
         /// <summary>Busca sin esperar resultados; regresa lo que quedo en el grid (null cuando no busco).</summary>
         public DataTable BuscarSinEsperar(string p_BuscarPor, params string[] p_Valores)
+        {
+            return Buscar(p_BuscarPor, p_Valores, () => Pantalla.Campo<bool>(Forma, "bEnableEvents"));
+        }
+
+        private DataTable Buscar(string p_BuscarPor, string[] p_Valores, Func<bool> p_Termino)
         {
             Pantalla.Correr(() =>
             {
@@ -56,7 +53,7 @@ namespace AuditaNETCalmera.Tests
                 Pantalla.Campo<System.Windows.Forms.TextBox>(Forma, "textBoxListaEFC").Text = string.Join("\r\n", p_Valores);
                 Grid.DataSource = null;
                 Pantalla.Campo<SimpleButton>(Forma, "SearchSimpleButton").PerformClick();
-                Pantalla.Esperar(() => Pantalla.Campo<bool>(Forma, "bEnableEvents"));
+                Pantalla.Esperar(p_Termino);
             });
             return Resultado;
         }
