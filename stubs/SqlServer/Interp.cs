@@ -68,7 +68,10 @@ public class Interp
         var p = GetModule(name, "P") ?? throw new SqlError($"Could not find stored procedure '{name}'.", 2812);
         var sc = new Scope();
         Bind(p, args, sc);
-        foreach (var s in p.Body) { Exec(s, sc); if (sc.Returned) break; }
+        // As in SQL Server, SET NOCOUNT inside a procedure lasts only until it returns.
+        bool noCount = NoCount;
+        try { foreach (var s in p.Body) { Exec(s, sc); if (sc.Returned) break; } }
+        finally { NoCount = noCount; }
         Cleanup(sc);
         return sc.ReturnValue == null ? 0 : Convert.ToInt32(sc.ReturnValue);
     }
