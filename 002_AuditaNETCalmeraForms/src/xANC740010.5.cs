@@ -168,7 +168,7 @@ namespace AuditaNETCalmera.Forms
                 bEnableEvents = true;
                 Cursor = Cursors.Default;
                 if (splashScreenManager1.IsSplashFormVisible) splashScreenManager1.CloseWaitForm();
-                SearchbarButtonItem.PerformClick();
+                SearchSimpleButton.PerformClick();
             }
         }
 
