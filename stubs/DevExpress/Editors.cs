@@ -262,7 +262,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A numeric editor; its EditValue is a decimal, whole when Properties.IsFloatValue is false.</summary>
+    /// <summary>A numeric editor; its EditValue is a decimal, whole when Properties.IsFloatValue is false, or null (shown empty).</summary>
     public class SpinEdit : BaseEdit
     {
         readonly NumericUpDown spin = new NumericUpDown { Minimum = -1000000000m, Maximum = 1000000000m };
@@ -279,13 +279,18 @@ namespace DevExpress.XtraEditors
 
         protected override object ConvertValue(object value)
         {
-            decimal d = value == null || value == DBNull.Value || (value is string s && s.Trim() == "") ? 0m : Convert.ToDecimal(value, CultureInfo.CurrentCulture);
+            if (value == null || value == DBNull.Value || (value is string s && s.Trim() == "")) return null;
+            decimal d = Convert.ToDecimal(value, CultureInfo.CurrentCulture);
             return Properties.IsFloatValue ? d : Math.Round(d);
         }
 
         protected override string DisplayText(object value) => Properties.DisplayFormat.IsSet ? Properties.DisplayFormat.Format(value) : FormatInfo.DefaultText(value);
 
-        protected override void ShowValue() => spin.Value = Math.Max(spin.Minimum, Math.Min(spin.Maximum, (decimal)EditValue));
+        protected override void ShowValue()
+        {
+            if (EditValue == null) spin.Text = "";
+            else spin.Value = Math.Max(spin.Minimum, Math.Min(spin.Maximum, (decimal)EditValue));
+        }
     }
 
     /// <summary>A date editor; EditValue is a DateTime or null (shown empty); Text is the short date.</summary>
