@@ -93,7 +93,7 @@ namespace AuditaNETCalmera.Forms
                         finally
                         {
                             bStart = true;
-                            bEnableEvents = true;
+                            bEnableEvents = false;
                         }
                     }
 
