@@ -404,6 +404,7 @@ namespace AuditaNETCalmera.Forms
             this.ImportGrid1View.OptionsBehavior.ReadOnly = true;
             this.ImportGrid1View.OptionsView.ColumnAutoWidth = false;
             this.ImportGrid1View.OptionsView.GroupFooterShowMode = DevExpress.XtraGrid.Views.Grid.GroupFooterShowMode.VisibleAlways;
+            this.ImportGrid1View.PreviewFieldName = "INFORMACION";
             this.ImportGrid1View.OptionsView.ShowFooter = true;
             this.ImportGrid1View.SortInfo.AddRange(new DevExpress.XtraGrid.Columns.GridColumnSortInfo[] {
             new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.ORIGENgridColumn, DevExpress.Data.ColumnSortOrder.Ascending),
