@@ -357,9 +357,8 @@ namespace AuditaNETCalmera.Forms
                                 sessVars.putVar("RFCEmisor_FIELD", gMaestraInfo.RFCEmisor);
                                 sessVars.putVar("UUID_FIELD", gMaestraInfo.uuid);
                                 sessVars.putVar("TOTAL_FIELD", gMaestraInfo.Total.ToString());
-                                // Close() does not stop this method, so the search below still
-                                // runs on a form that is closing.
                                 Close();
+                                return;
                             }
                         }
                         // Events are briefly re-enabled so the search button's handler, which
