@@ -69,12 +69,13 @@ namespace LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer
             };
         }
 
-        /// <summary>Guarda lo que se cambia de un documento desde la busqueda: año, mes, agrupacion y PDF.</summary>
+        /// <summary>Guarda lo que se cambia de un documento desde la busqueda: año, mes, agrupacion y PDF (0: ninguno).</summary>
         public int Save(CLS_gMaestraInfo p_Info, object p_Comprobante, object p_Recibo)
         {
             return SqlHelper.ExecuteNonQuery(string.Format("UPDATE [{0}] SET Anio = @Anio, Mes = @Mes, AgrupacionId = @Agrupacion, IdPDF = @IdPDF WHERE ID = @Id", TableName), ConnectionString, new Hashtable
             {
-                { "@Id", p_Info.ID }, { "@Anio", p_Info.Año }, { "@Mes", p_Info.Mes }, { "@Agrupacion", p_Info.AgrupacionId }, { "@IdPDF", p_Info.IdPDF }
+                { "@Id", p_Info.ID }, { "@Anio", p_Info.Año }, { "@Mes", p_Info.Mes },
+                { "@Agrupacion", p_Info.AgrupacionId > 0 ? (object)p_Info.AgrupacionId : DBNull.Value }, { "@IdPDF", p_Info.IdPDF > 0 ? (object)p_Info.IdPDF : DBNull.Value }
             });
         }
 
