@@ -94,21 +94,32 @@ namespace AuditaNETCalmera.Tests
         public void Diseños_SeGuardanPorSateliteYOrigenYSeRestauran()
         {
             string l_Temp = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Temp");
-            foreach (string l_Archivo in System.IO.Directory.Exists(l_Temp) ? System.IO.Directory.GetFiles(l_Temp, "vxanc740010_*.xml") : new string[0])
-                System.IO.File.Delete(l_Archivo);
+            Action l_Borrar = () =>
+            {
+                foreach (string l_Archivo in System.IO.Directory.Exists(l_Temp) ? System.IO.Directory.GetFiles(l_Temp, "vxanc740010_*.xml") : new string[0])
+                    System.IO.File.Delete(l_Archivo);
+            };
+            l_Borrar();
             Environment.CurrentDirectory = System.Windows.Forms.Application.StartupPath;
+            try
+            {
+                using (new FormaBusqueda(SatelliteType.Principal)) { }
 
-            using (new FormaBusqueda(SatelliteType.Principal)) { }
+                string l_Recibos = System.IO.Path.Combine(l_Temp, "vxanc740010_1_recibos de nómina.xml");
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(l_Temp, "vxanc740010_1_clientes.xml")));
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(l_Temp, "vxanc740010_1_proveedores.xml")));
+                Assert.Contains("Caption=\"Neto\"", System.IO.File.ReadAllText(l_Recibos));
 
-            string l_Recibos = System.IO.Path.Combine(l_Temp, "vxanc740010_1_recibos de nómina.xml");
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(l_Temp, "vxanc740010_1_clientes.xml")));
-            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(l_Temp, "vxanc740010_1_proveedores.xml")));
-            Assert.Contains("Caption=\"Neto\"", System.IO.File.ReadAllText(l_Recibos));
-
-            string l_Clientes = System.IO.Path.Combine(l_Temp, "vxanc740010_1_clientes.xml");
-            System.IO.File.WriteAllText(l_Clientes, System.IO.File.ReadAllText(l_Clientes).Replace("Caption=\"UUID\"", "Caption=\"Folio fiscal\""));
-            using (var l_Busqueda = new FormaBusqueda(SatelliteType.Principal))
-                Assert.Equal("Folio fiscal", l_Busqueda.Vista.Columns["UUID"].Caption);
+                string l_Clientes = System.IO.Path.Combine(l_Temp, "vxanc740010_1_clientes.xml");
+                System.IO.File.WriteAllText(l_Clientes, System.IO.File.ReadAllText(l_Clientes).Replace("Caption=\"UUID\"", "Caption=\"Folio fiscal\""));
+                using (var l_Busqueda = new FormaBusqueda(SatelliteType.Principal))
+                    Assert.Equal("Folio fiscal", l_Busqueda.Vista.Columns["UUID"].Caption);
+            }
+            finally
+            {
+                // los diseños quedan en la carpeta del ejecutor: las demas pruebas no heredan este
+                l_Borrar();
+            }
         }
     }
 }
