@@ -26,6 +26,7 @@ namespace AuditaNETCalmera.Tests
             Conexion = string.Format("server=127.0.0.1,{0};uid=sa;pwd=x;database=Prueba{1:N}", l_Puerto, Guid.NewGuid());
             CONFIG.SystemConnectionString = Conexion;
             SqlHelper.CHKConnections = null;
+            Pantalla.Limpiar();
             string l_Esquema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Esquema.sql"));
             foreach (string l_Lote in Regex.Split(l_Esquema, @"^\s*GO\s*$", RegexOptions.Multiline))
                 SqlHelper.ExecuteNonQuery(l_Lote, Conexion);

@@ -12,9 +12,6 @@ namespace AuditaNETCalmera.Tests
         public BusquedaTests()
         {
             CargarMuestra();
-            Pantalla.Mensajes.Clear();
-            Pantalla.Respuestas.Clear();
-            Pantalla.Rutas.Clear();
         }
 
         private static string[] Columna(DataTable p_Tabla, string p_Columna) => p_Tabla.Rows.Cast<DataRow>().Select(r => r[p_Columna].ToString()).ToArray();

@@ -16,10 +16,6 @@ namespace AuditaNETCalmera.Tests
         public CalendarioFormaTests()
         {
             Verificar();
-            Pantalla.Mensajes.Clear();
-            Pantalla.Respuestas.Clear();
-            Pantalla.Rutas.Clear();
-            Pantalla.AlMostrar = null;
         }
 
         /// <summary>

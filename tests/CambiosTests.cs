@@ -27,10 +27,6 @@ namespace AuditaNETCalmera.Tests
         public CambiosTests()
         {
             CargarMuestra();
-            Pantalla.Mensajes.Clear();
-            Pantalla.Respuestas.Clear();
-            Pantalla.Rutas.Clear();
-            Pantalla.AlMostrar = null;
         }
 
         private readonly List<Form> m_Dialogos = new List<Form>();

@@ -24,10 +24,6 @@ namespace AuditaNETCalmera.Tests
         public DocumentosTests()
         {
             CargarMuestra();
-            Pantalla.Mensajes.Clear();
-            Pantalla.Respuestas.Clear();
-            Pantalla.Rutas.Clear();
-            Pantalla.AlMostrar = null;
         }
 
         /// <summary>Abre la busqueda mostrando tambien las canceladas y busca esos UUID.</summary>

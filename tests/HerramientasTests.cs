@@ -26,10 +26,6 @@ namespace AuditaNETCalmera.Tests
         public HerramientasTests()
         {
             CargarMuestra();
-            Pantalla.Mensajes.Clear();
-            Pantalla.Respuestas.Clear();
-            Pantalla.Rutas.Clear();
-            Pantalla.AlMostrar = null;
         }
 
         /// <summary>Los archivos nuevos de Temp con ese patron (otras corridas usan esa carpeta).</summary>

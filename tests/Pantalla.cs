@@ -37,6 +37,15 @@ namespace AuditaNETCalmera.Tests
             l_Hilo.Start();
         }
 
+        /// <summary>Cada prueba empieza sin mensajes, respuestas, rutas ni manejo de formas pendientes.</summary>
+        public static void Limpiar()
+        {
+            Mensajes.Clear();
+            Respuestas.Clear();
+            Rutas.Clear();
+            AlMostrar = null;
+        }
+
         /// <summary>Corre la accion en el hilo de las formas y espera a que termine.</summary>
         public static void Correr(Action p_Accion)
         {

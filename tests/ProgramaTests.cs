@@ -16,8 +16,6 @@ namespace AuditaNETCalmera.Tests
         public ProgramaTests()
         {
             Lanzador.EscribirProyectos(Conexion);
-            Pantalla.Mensajes.Clear();
-            Pantalla.Respuestas.Clear();
         }
 
         private static void Opcion(string p_Opcion, params string[] p_Parametros)
