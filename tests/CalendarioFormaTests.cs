@@ -25,15 +25,13 @@ namespace AuditaNETCalmera.Tests
         private static void EnCalendario(Action<XANC720010> p_Accion)
         {
             Exception l_Error = null;
-            Form l_Forma = null;
             Pantalla.AlMostrar = f => f.BeginInvoke((Action)(() =>
             {
-                try { p_Accion((XANC720010)(l_Forma = f)); }
+                try { p_Accion((XANC720010)f); }
                 catch (Exception ex) { l_Error = ex; }
                 finally { Boton(f, "CerrarSimpleButton"); }
             }));
-            // Una forma modal no se desecha al cerrarse; el programa termina, la prueba la desecha.
-            Pantalla.Correr(() => { new CLS_MenuOptions("ANRG").PerformOption(); l_Forma.Dispose(); });
+            Pantalla.Correr(() => new CLS_MenuOptions("ANRG").PerformOption());
             if (l_Error != null) throw new Exception(l_Error.Message, l_Error);
         }
 

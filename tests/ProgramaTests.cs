@@ -79,6 +79,17 @@ namespace AuditaNETCalmera.Tests
             Assert.Equal(0, Libros());
         }
 
+        [Fact]
+        public void ANRG_CerrarLaFormaDespuesDeUnMensajeTerminaSinFalla()
+        {
+            Verificar();
+
+            var l_Programa = Lanzador.Correr(new[] { "GenerarSimpleButton", "EditarSimpleButton", "EliminarSimpleButton", "CerrarSimpleButton" }, "ANRG", "[ProjectId=1]");
+
+            Assert.Contains("MENSAJE: Debe seleccionar una frecuencia.", l_Programa.Salida);
+            Assert.Equal(0, l_Programa.Codigo);
+        }
+
         /// <summary>Escucha el pipe "ConnectionServer" mientras corre CHKAUTO; regresa lo que recibio.</summary>
         private static (int Codigo, string Recibido) ChkAuto()
         {

@@ -77,14 +77,14 @@ namespace AuditaNETCalmera.Classes
 
         /// <summary>
         /// A form with an MDI parent is shown modelessly. Any other form is shown modally, so this
-        /// call blocks until it closes.
+        /// call blocks until it closes; it is disposed then.
         /// </summary>
         private void performForm(Form frm)
         {
             if (frm.MdiParent != null)
                 frm.Show();
             else
-                frm.ShowDialog();
+                using (frm) frm.ShowDialog();
         }
 
         private void VerifySelectProject(List<string> paramList)
