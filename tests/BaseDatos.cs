@@ -27,6 +27,9 @@ namespace AuditaNETCalmera.Tests
             CONFIG.SystemConnectionString = Conexion;
             SqlHelper.CHKConnections = null;
             Pantalla.Limpiar();
+            // Como el programa, que se inicia desde su carpeta: la busqueda guarda sus diseños en el
+            // Temp de esa carpeta y los restaura del Temp de la carpeta actual.
+            Environment.CurrentDirectory = System.Windows.Forms.Application.StartupPath;
             string l_Esquema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Esquema.sql"));
             foreach (string l_Lote in Regex.Split(l_Esquema, @"^\s*GO\s*$", RegexOptions.Multiline))
                 SqlHelper.ExecuteNonQuery(l_Lote, Conexion);

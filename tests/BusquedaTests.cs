@@ -97,7 +97,6 @@ namespace AuditaNETCalmera.Tests
                     System.IO.File.Delete(l_Archivo);
             };
             l_Borrar();
-            Environment.CurrentDirectory = System.Windows.Forms.Application.StartupPath;
             try
             {
                 using (new FormaBusqueda(SatelliteType.Principal)) { }
