@@ -33,7 +33,7 @@ namespace AuditaNETCalmera.Tests
         /// <summary>Lo que muestra el grid.</summary>
         public DataTable Resultado => Grid.DataSource as DataTable;
 
-        /// <summary>Escribe los valores (uno por renglon) y busca; regresa lo que muestra el grid.</summary>
+        /// <summary>Escribe los valores (uno por renglon, como los deja Enter en la caja de Mono) y busca; regresa lo que muestra el grid.</summary>
         public DataTable Buscar(string p_BuscarPor, params string[] p_Valores)
         {
             return Buscar(p_BuscarPor, p_Valores, () => Grid.DataSource != null);
@@ -50,7 +50,7 @@ namespace AuditaNETCalmera.Tests
             Pantalla.Correr(() =>
             {
                 Pantalla.Campo<ComboBoxEdit>(Forma, "BusquedaPorcomboBoxEdit").SelectedItem = p_BuscarPor;
-                Pantalla.Campo<System.Windows.Forms.TextBox>(Forma, "textBoxListaEFC").Text = string.Join("\r\n", p_Valores);
+                Pantalla.Campo<System.Windows.Forms.TextBox>(Forma, "textBoxListaEFC").Text = string.Join("\n", p_Valores);
                 Grid.DataSource = null;
                 Pantalla.Campo<SimpleButton>(Forma, "SearchSimpleButton").PerformClick();
                 Pantalla.Esperar(p_Termino);

@@ -248,6 +248,18 @@ namespace AuditaNETCalmera.Tests
         }
 
         [Fact]
+        public void Montos_SeMuestranConSignoDePesosYLosNegativosEntreParentesis()
+        {
+            EnBusqueda(b =>
+            {
+                var l_Lineas = Lineas(b);
+
+                Assert.Contains("|$2,030.00|", l_Lineas.Single(l => l.Contains(Uno)));
+                Assert.Contains("|($ 58.00)|", l_Lineas.Single(l => l.Contains(Tres)));
+            });
+        }
+
+        [Fact]
         public void BuscarYFiltro_MuestranPanelYRenglonDeFiltrosQueFiltranYLosOcultan()
         {
             EnBusqueda(b =>

@@ -199,7 +199,7 @@ namespace AuditaNETCalmera.Forms
         /// <summary>
         /// Formats the four money columns with en-US rules, so they show "$" and comma grouping
         /// whatever the machine's culture is. Pattern 14 puts negatives in parentheses, so -1234.5
-        /// shows as "($1,234.50)". All other columns keep their default text.
+        /// shows as "($ 1,234.50)". All other columns keep their default text.
         /// </summary>
         private void ImportGrid1View_CustomColumnDisplayText(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
         {
@@ -209,7 +209,7 @@ namespace AuditaNETCalmera.Forms
             nfi.CurrencyNegativePattern = 14;
 
             string sTemp = string.Format(nfi, "{0:c2}", e.Value);
-            if (e.Column.FieldName == "Total" || e.Column.FieldName == "Subtotal" || e.Column.FieldName == "Iva" || e.Column.FieldName == "Descuento")
+            if (e.Column.FieldName == "TOTAL" || e.Column.FieldName == "SUBTOTAL" || e.Column.FieldName == "IVA" || e.Column.FieldName == "DESCUENTO")
                 e.DisplayText = sTemp;
         }
 

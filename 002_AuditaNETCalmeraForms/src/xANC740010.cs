@@ -104,9 +104,10 @@ namespace AuditaNETCalmera.Forms
         private string fechafinal;
         private string[] ListaValores;
         /// <summary>
-        /// Separator for splitting the typed list text box into one value per line.
+        /// Separators for splitting the typed list text box into one value per line (CR LF, or the LF
+        /// that Mono's text box gives for Enter).
         /// </summary>
-        private string[] stringSeparators = new[] { "\r\n" };
+        private string[] stringSeparators = new[] { "\r\n", "\n" };
         private string valores = "";
         private string[] _RFCs2 = null;
         private int sum = 0;
