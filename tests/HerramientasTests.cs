@@ -44,10 +44,13 @@ namespace AuditaNETCalmera.Tests
         private static List<string> Lineas(FormaBusqueda p_Busqueda)
         {
             var l_Lineas = new List<string>();
-            // un cambio en los datos redibuja el grid despues (BeginInvoke): se espera a que lo haga
-            Pantalla.Correr(() => Pantalla.Esperar(() => !DelGrid<bool>(p_Busqueda, "refreshPending")));
-            Pantalla.Correr(() => l_Lineas.AddRange(DelGrid<DataGridView>(p_Busqueda, "grid").Rows.Cast<DataGridViewRow>()
-                .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value))))));
+            Pantalla.Correr(() =>
+            {
+                // un cambio en los datos redibuja el grid despues (BeginInvoke): se espera a que lo haga
+                Pantalla.Esperar(() => !DelGrid<bool>(p_Busqueda, "refreshPending"));
+                l_Lineas.AddRange(DelGrid<DataGridView>(p_Busqueda, "grid").Rows.Cast<DataGridViewRow>()
+                    .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))));
+            });
             return l_Lineas;
         }
 

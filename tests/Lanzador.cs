@@ -32,7 +32,7 @@ namespace AuditaNETCalmera.Tests
                 Form l_Programa = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Namespace.StartsWith("AuditaNETCalmera"));
                 if (l_Mensajes.Count == 0 && l_Programa != null && l_Botones.Count > 0)
                 {
-                    var l_Boton = (IButtonControl)l_Programa.GetType().GetField(l_Botones.Dequeue(), BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_Programa);
+                    var l_Boton = Pantalla.Campo<IButtonControl>(l_Programa, l_Botones.Dequeue());
                     l_Programa.BeginInvoke((Action)l_Boton.PerformClick);
                 }
             };
