@@ -48,6 +48,9 @@ namespace AuditaNETCalmera.Tests
                 var l_PorCsv = l_Busqueda.Buscar("UUID CSV");
                 Assert.Equal(new[] { "BBBBBBBB-0000-4000-8000-000000000001", "AAAAAAAA-0000-4000-8000-000000000001" }, Columna(l_PorCsv, "UUID"));
                 Assert.Equal(new[] { "Empresa Ejemplo", "No se encontro el UUID" }, Columna(l_PorCsv, "RAZONSOCIALEMISOR"));
+
+                // Sin archivo elegido no busca con los valores del archivo anterior.
+                Assert.Null(l_Busqueda.BuscarSinEsperar("UUID CSV"));
             }
         }
 
@@ -64,6 +67,7 @@ namespace AuditaNETCalmera.Tests
                 Assert.Equal(new[] { "Existen UUID´s repetidos, ¿Desea continuar?" }, Pantalla.Mensajes);
                 Assert.All(Columna(l_Duplicados, "UUID"), u => Assert.Equal(l_Uno, u));
                 Assert.NotEmpty(Columna(l_Duplicados, "UUID"));
+                Assert.Equal(new[] { "No existen UUID repetidos" }, Columna(l_Busqueda.BuscarSinEsperar("UUID", "NO-EXISTE"), "RAZONSOCIALRECEPTOR"));
 
                 Pantalla.Respuestas.Enqueue(System.Windows.Forms.DialogResult.No);
                 Assert.Null(l_Busqueda.BuscarSinEsperar("UUID", l_Uno, l_Uno));

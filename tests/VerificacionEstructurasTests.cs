@@ -17,6 +17,14 @@ namespace AuditaNETCalmera.Tests
             return string.Join(",", Tabla("SELECT * FROM [" + l_Tabla + "] WHERE 1=0").Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         }
 
+        /// <summary>Las formas de espera de la verificacion que siguen abiertas.</summary>
+        private static int FormasDeEspera()
+        {
+            int l_Abiertas = 0;
+            Pantalla.Correr(() => l_Abiertas = System.Windows.Forms.Application.OpenForms.OfType<AuditaNETCalmera.WaitForm1>().Count());
+            return l_Abiertas;
+        }
+
         [Fact]
         public void Verificacion_RegistraLosLibrosCreaSusTablasYElReporteDeNomina()
         {
@@ -32,6 +40,7 @@ namespace AuditaNETCalmera.Tests
             Assert.Contains("[dbgRecibosSAT] R", l_Reporte.SQLStatement);
             Assert.Contains("BETWEEN @FECHA_I AND @FECHA_F", l_Reporte.SQLStatement);
             Assert.Null(SqlHelper.CHKConnections);
+            Assert.Equal(0, FormasDeEspera());
         }
 
         [Fact]
@@ -65,6 +74,7 @@ namespace AuditaNETCalmera.Tests
             Assert.Equal(0, Convert.ToInt32(Escalar("SELECT COUNT(*) FROM DBCONF_BLOQ WHERE NOM_BLOQ = 'CalendarizacionEmpCalmera'")));
             Assert.Equal(0, Convert.ToInt32(Escalar("SELECT COUNT(*) FROM sysobjects WHERE name IN ('dbCalendarizacionEmpCalmera', 'dbBitacoraCalendarioCalmera')")));
             Assert.Null(SqlHelper.CHKConnections);
+            Assert.Equal(0, FormasDeEspera());
         }
 
         [Fact]

@@ -93,7 +93,7 @@ namespace AuditaNETCalmera.Forms
                         finally
                         {
                             bStart = true;
-                            bEnableEvents = false;
+                            bEnableEvents = true;
                         }
                     }
 

@@ -236,8 +236,7 @@ namespace AuditaNETCalmera.Forms
 
                         // After the trailing blank is removed, the first remaining empty value is
                         // kept and later empty values are removed. Removing a row shifts the
-                        // following rows down while index still advances, so of two adjacent empty
-                        // rows the second is skipped and survives.
+                        // following rows down, so index steps back to look at the row that moved in.
                         for (int index = 0; index < ValoresTemp.Rows.Count; index++)
                         {
                             if (ValoresTemp.Rows[index]["Valor"].ToString() == "")
@@ -251,13 +250,13 @@ namespace AuditaNETCalmera.Forms
                                 {
                                     row = ValoresTemp.Rows[index];
                                     ValoresTemp.Rows.Remove(row);
+                                    index--;
                                 }
                             }
                         }
 
                         // In the CSV modes the typed list is ignored and Valores comes from the
-                        // chosen file. If the dialog is cancelled, Valores keeps whatever it held
-                        // from the previous search.
+                        // chosen file. If the dialog is cancelled, no search runs.
                         if (BusquedaPorcomboBoxEdit.Text.ToUpper() == "UUID CSV")
                         {
                             string filePath = string.Empty;
@@ -273,6 +272,12 @@ namespace AuditaNETCalmera.Forms
                                     //Get the path of specified file
                                     filePath = openFileDialog.FileName;
                                     Valores = ConvertCSVtoDataTable(filePath);
+                                }
+                                else
+                                {
+                                    bEnableEvents = true;
+                                    this.Cursor = Cursors.Default;
+                                    return;
                                 }
                             }
                         }
@@ -292,6 +297,12 @@ namespace AuditaNETCalmera.Forms
                                     filePath = openFileDialog.FileName;
                                     Valores = ConvertCSVtoDataTable(filePath);
                                 }
+                                else
+                                {
+                                    bEnableEvents = true;
+                                    this.Cursor = Cursors.Default;
+                                    return;
+                                }
                             }
                         }
                         else if (BusquedaPorcomboBoxEdit.Text.ToUpper() == "UUID" && string.IsNullOrWhiteSpace(textBoxListaEFC.Text))
@@ -302,11 +313,9 @@ namespace AuditaNETCalmera.Forms
                         }
                         else if (BusquedaPorcomboBoxEdit.Text.ToUpper() == "UUID")
                         {
-                            // ListaValores still counts blank and repeated entries, while
-                            // listDistinct holds each trimmed value once. The warning therefore
-                            // also fires when only blank lines repeat, for example "A", "", ""
-                            // gives 3 against 2.
-                            if (ListaValores.Length > listDistinct.Count)
+                            // ValoresTemp keeps at most one blank entry, like listDistinct, which
+                            // holds each trimmed value once, so only repeated values warn.
+                            if (ValoresTemp.Rows.Count > listDistinct.Count)
                             {
                                 if (MessageBox.Show("Existen UUID´s repetidos, ¿Desea continuar?", "Información", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != DialogResult.Yes)
                                 {
@@ -327,7 +336,7 @@ namespace AuditaNETCalmera.Forms
                         }
                         else if (BusquedaPorcomboBoxEdit.Text.ToUpper() == "FOLIO")
                         {
-                            if (ListaValores.Length > listDistinct.Count)
+                            if (ValoresTemp.Rows.Count > listDistinct.Count)
                             {
                                 if (MessageBox.Show("Existen FOLIOS repetidos, ¿Desea continuar?", "Información", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != DialogResult.Yes)
                                 {
@@ -360,17 +369,20 @@ namespace AuditaNETCalmera.Forms
                         var CustomCurrentSatellite = CurrentSatellite;
                         var OrigenesConsultados_ = this.OrigenesConsultados;
                         var IsCancelledVisible_ = true;
+                        var BusquedaPor_ = BusquedaPorcomboBoxEdit.Text.ToUpper();
+                        var VerDuplicados_ = VerDuplicadoscheckBox.Checked;
                         var customAgrupaciones = this.AgrupacionesList;
                         SetProgramMessage("Cargando comprobantes...");
-                        // Settings, origins and dates are copied into locals before the thread
-                        // starts, so the lambda captures those values and not the form fields. The
-                        // search reports back only through callback2.
+                        // Settings, origins, dates and the search options are copied into locals
+                        // before the thread starts, so the lambda captures those values and not the
+                        // form fields or controls. The search reports back only through callback2.
                         callback2.RunMethod(new Thread(() => this.SearchDateRange2(origenes,
                             customAgrupaciones, OrigenesConsultados_, CustomCurrentSettings,
                             fechainicial, fechafinal,
                             CustomCurrentSatellite
                             , IsCancelledVisible_
                             , Valores
+                            , BusquedaPor_, VerDuplicados_
                             )));
                     }
                 }
@@ -422,6 +434,7 @@ namespace AuditaNETCalmera.Forms
                                       SatelliteType CurrentSatellite,
                                       Boolean IsCancelledVisible
                                       , DataTable Valores
+                                      , String BusquedaPor, Boolean VerDuplicados
             )
         {
             try
@@ -503,9 +516,7 @@ namespace AuditaNETCalmera.Forms
 
                             System.Collections.Hashtable ParametrosReport = new System.Collections.Hashtable();
                             ParametrosReport.Add("@Origen", origen.Replace("'", string.Empty));
-                            // BusquedaPorcomboBoxEdit is read from the worker thread here, not
-                            // from a captured value.
-                            ParametrosReport.Add("@BusquedaPor", BusquedaPorcomboBoxEdit.Text.ToUpper());
+                            ParametrosReport.Add("@BusquedaPor", BusquedaPor);
                             ParametrosReport.Add("@USR", LORVAVEX.PROCNASA.GLOBAL.gUsuario.Iniciales);
                             ParametrosReport.Add("@TablaVal", Valores);
 
@@ -530,13 +541,17 @@ namespace AuditaNETCalmera.Forms
 
                     }
                 }
-                // With the duplicates box checked and no rows returned, dtDuplicados stays an
-                // empty table with no columns.
-                if (this.VerDuplicadoscheckBox.Checked)
+                // With the duplicates box checked and no rows returned, dtDuplicados is the empty
+                // result, so it keeps the result's columns.
+                if (VerDuplicados)
                 {
                     if (datosGUARDATA.Rows.Count > 0)
                     {
                         dtDuplicados = FiltrarDuplicados(datosGUARDATA);
+                    }
+                    else
+                    {
+                        dtDuplicados = datosGUARDATA;
                     }
                 }
                 else

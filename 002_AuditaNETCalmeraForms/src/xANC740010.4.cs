@@ -59,15 +59,14 @@ namespace AuditaNETCalmera.Forms
                             DataTable resultTable = e.Response.Obj as DataTable;
                             if (resultTable.Rows.Count > 0)
                             {
+                                TrabajadoresEspiritbarButtonItem.Enabled = false;
                                 foreach (DataRow row in resultTable.Rows)
                                 {
                                     string origen = row["ORIGEN"].ToString().Trim();
                                     string tipoComprobante = row["TIPOCOMPROBANTE"].ToString().Trim();
-                                    // This is overwritten for every row, so the button state ends
-                                    // up following the last row in the table, not any row. It is
-                                    // enabled only when that row is "Recibos de Nómina" with
-                                    // comprobante type "egreso".
-                                    TrabajadoresEspiritbarButtonItem.Enabled = origen == "Recibos de Nómina" && string.Equals(tipoComprobante, "egreso");
+                                    // The button is enabled when any row is "Recibos de Nómina"
+                                    // with comprobante type "egreso".
+                                    TrabajadoresEspiritbarButtonItem.Enabled |= origen == "Recibos de Nómina" && string.Equals(tipoComprobante, "egreso");
                                     string tipoCambio = string.IsNullOrEmpty(row["TIPOCAMBIO"].ToString()) ? "0" : row["TIPOCAMBIO"].ToString();
                                     string moneda = row["MONEDA"].ToString().Trim();
                                     // The five amount columns are rewritten in place on

@@ -455,31 +455,34 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         public static DataTable ConvertCSVtoDataTable(string strFilePath)
         {
-            // The reader is never disposed, so the file stays open until finalization.
-            StreamReader sr = new StreamReader(strFilePath);
-            // An empty file makes ReadLine return null and this line throws.
-            string[] headers = sr.ReadLine().Split(',');
-            DataTable dt = new DataTable();
-            foreach (string header in headers)
+            // The reader is disposed when the table is read or a line fails, so the file is
+            // released at once.
+            using (StreamReader sr = new StreamReader(strFilePath))
             {
-                dt.Columns.Add(header);
-            }
-            while (!sr.EndOfStream)
-            {
-                // Splits only on commas followed by an even number of quotes up to the end of the
-                // line, so commas inside quoted fields are kept. For a,"b,c",d this gives three
-                // fields. The quote characters stay in the values.
-                string[] rows = Regex.Split(sr.ReadLine(), ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
-                DataRow dr = dt.NewRow();
-                // A line with fewer fields than headers throws IndexOutOfRange; extra fields are
-                // dropped.
-                for (int i = 0; i < headers.Length; i++)
+                // An empty file makes ReadLine return null and this line throws.
+                string[] headers = sr.ReadLine().Split(',');
+                DataTable dt = new DataTable();
+                foreach (string header in headers)
                 {
-                    dr[i] = rows[i];
+                    dt.Columns.Add(header);
                 }
-                dt.Rows.Add(dr);
+                while (!sr.EndOfStream)
+                {
+                    // Splits only on commas followed by an even number of quotes up to the end of the
+                    // line, so commas inside quoted fields are kept. For a,"b,c",d this gives three
+                    // fields. The quote characters stay in the values.
+                    string[] rows = Regex.Split(sr.ReadLine(), ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
+                    DataRow dr = dt.NewRow();
+                    // A line with fewer fields than headers throws IndexOutOfRange; extra fields are
+                    // dropped.
+                    for (int i = 0; i < headers.Length; i++)
+                    {
+                        dr[i] = rows[i];
+                    }
+                    dt.Rows.Add(dr);
+                }
+                return dt;
             }
-            return dt;
         }
 
         /// <summary>

@@ -68,105 +68,114 @@ namespace AuditaNETCalmera.Forms {
                         // report.
                         var comprometidosArray = new ArrayList();
                         String ids = string.Empty;
-                        for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++) {
-                            // A failed parse sets Id to 0, and such rows are skipped further down
-                            // without being counted in the message to the user.
-                            if (Int32.TryParse(((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["ID"].ToString(), out Id)) { }
+                        try {
+                            for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++) {
+                                // A failed parse sets Id to 0, and such rows are skipped further down
+                                // without being counted in the message to the user.
+                                if (Int32.TryParse(((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["ID"].ToString(), out Id)) { }
 
-                            ComprobanteRow.Origen = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["ORIGEN"]).ToString();
-                            ComprobanteRow.RazonSocialEmisor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["RAZONSOCIALEMISOR"]).ToString();
+                                ComprobanteRow.Origen = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["ORIGEN"]).ToString();
+                                ComprobanteRow.RazonSocialEmisor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["RAZONSOCIALEMISOR"]).ToString();
 
-                            ComprobanteRow.ID = Id;
-                            ComprobanteRow.Total = Convert.ToDouble((((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["TOTAL"]).ToString());
+                                ComprobanteRow.ID = Id;
+                                ComprobanteRow.Total = Convert.ToDouble((((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["TOTAL"]).ToString());
 
-                            // TIPOCAMBIO and VERSION are set again for every row, so a null value
-                            // becomes 0 or an empty string instead of keeping the previous row's
-                            // value.
-                            if (TempGridCheckMarkSelection.GetSelectedRow(i) != null) {
-                                if (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["TIPOCAMBIO"] != DBNull.Value) {
-                                    TC = Convert.ToDouble((((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["TIPOCAMBIO"]).ToString());
-                                }
-                                else {
-                                    TC = 0;
-                                }
-                            }
-
-                            if (TempGridCheckMarkSelection.GetSelectedRow(i) != null) {
-                                if (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["VERSION"] != DBNull.Value) {
-                                    Version = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["VERSION"]).ToString();
-                                }
-                                else {
-                                    Version = "";
-                                }
-                            }
-
-                            ComprobanteRow.TipoDeCambio = TC;
-                            ComprobanteRow.VersionCFDI = Version;
-
-                            ComprobanteRow.RFCEmisor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["RFCEMISOR"]).ToString();
-                            ComprobanteRow.RFCReceptor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["RFCRECEPTOR"]).ToString();
-                            ComprobanteRow.uuid = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["UUID"]).ToString();
-
-                            // These texts in RAZONSOCIALEMISOR mark rows whose lookup failed; they
-                            // count as errors and are never printed.
-                            if (ComprobanteRow.RazonSocialEmisor == "No se encontro el UUID") {
-                                totalFilesError++;
-                            }
-                            else if (ComprobanteRow.RazonSocialEmisor == "No se encontro el RFC") {
-                                totalFilesError++;
-                            }
-                            else {
-                                // Rows without a usable ID are skipped and left out of the count
-                                // shown to the user.
-                                if (ComprobanteRow.ID == 0) {
-                                    continue;
-                                }
-
-                                oComprobanteInfo = CurrentSettings.ComprobanteBAL.GetEntityObject(ComprobanteRow.ID);
-                                // Only invoices with a seal are printed, because the QR code is
-                                // built from it; rows without one count as warnings.
-                                if (!string.IsNullOrEmpty(oComprobanteInfo.SelloCFD)) {
-                                    // Builds a comma-separated list, e.g. ids 12, 15 and 20 give
-                                    // "12,15,20".
-                                    if (string.IsNullOrEmpty(ids)) {
-                                        ids = ComprobanteRow.ID.ToString();
+                                // TIPOCAMBIO and VERSION are set again for every row, so a null value
+                                // becomes 0 or an empty string instead of keeping the previous row's
+                                // value.
+                                if (TempGridCheckMarkSelection.GetSelectedRow(i) != null) {
+                                    if (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["TIPOCAMBIO"] != DBNull.Value) {
+                                        TC = Convert.ToDouble((((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["TIPOCAMBIO"]).ToString());
                                     }
                                     else {
-                                        ids = string.Format("{0},{1}", ids, ComprobanteRow.ID);
-                                    }
-                                    if (oComprobanteInfo != null) {
-                                        // The QR code is stored per invoice before the report runs
-                                        // and removed right after it for the whole id list, so the
-                                        // stored codes exist only while the print lasts.
-                                        BQRCode.BuildAndInsertQRCode(BookId, ComprobanteRow.ID, ComprobanteRow.Total, ComprobanteRow.TipoDeCambio, ComprobanteRow.VersionCFDI, oComprobanteInfo.SelloCFD, ComprobanteRow.RFCEmisor, ComprobanteRow.RFCReceptor, ComprobanteRow.uuid, 2);
+                                        TC = 0;
                                     }
                                 }
-                                else if (string.IsNullOrEmpty(oComprobanteInfo.SelloCFD)) {
-                                    totalFilesWarning++;
+
+                                if (TempGridCheckMarkSelection.GetSelectedRow(i) != null) {
+                                    if (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["VERSION"] != DBNull.Value) {
+                                        Version = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["VERSION"]).ToString();
+                                    }
+                                    else {
+                                        Version = "";
+                                    }
+                                }
+
+                                ComprobanteRow.TipoDeCambio = TC;
+                                ComprobanteRow.VersionCFDI = Version;
+
+                                ComprobanteRow.RFCEmisor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["RFCEMISOR"]).ToString();
+                                ComprobanteRow.RFCReceptor = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["RFCRECEPTOR"]).ToString();
+                                ComprobanteRow.uuid = (((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(i)).Row["UUID"]).ToString();
+
+                                // These texts in RAZONSOCIALEMISOR mark rows whose lookup failed; they
+                                // count as errors and are never printed.
+                                if (ComprobanteRow.RazonSocialEmisor == "No se encontro el UUID") {
+                                    totalFilesError++;
+                                }
+                                else if (ComprobanteRow.RazonSocialEmisor == "No se encontro el RFC") {
+                                    totalFilesError++;
+                                }
+                                else {
+                                    // Rows without a usable ID are skipped and left out of the count
+                                    // shown to the user.
+                                    if (ComprobanteRow.ID == 0) {
+                                        continue;
+                                    }
+
+                                    oComprobanteInfo = CurrentSettings.ComprobanteBAL.GetEntityObject(ComprobanteRow.ID);
+                                    // Only invoices with a seal are printed, because the QR code is
+                                    // built from it; rows without one, or without an invoice, count as
+                                    // warnings.
+                                    if (!string.IsNullOrEmpty(oComprobanteInfo?.SelloCFD)) {
+                                        // Builds a comma-separated list, e.g. ids 12, 15 and 20 give
+                                        // "12,15,20".
+                                        if (string.IsNullOrEmpty(ids)) {
+                                            ids = ComprobanteRow.ID.ToString();
+                                        }
+                                        else {
+                                            ids = string.Format("{0},{1}", ids, ComprobanteRow.ID);
+                                        }
+                                        if (oComprobanteInfo != null) {
+                                            // The QR code is stored per invoice before the report runs
+                                            // and removed right after it for the whole id list, so the
+                                            // stored codes exist only while the print lasts.
+                                            BQRCode.BuildAndInsertQRCode(BookId, ComprobanteRow.ID, ComprobanteRow.Total, ComprobanteRow.TipoDeCambio, ComprobanteRow.VersionCFDI, oComprobanteInfo.SelloCFD, ComprobanteRow.RFCEmisor, ComprobanteRow.RFCReceptor, ComprobanteRow.uuid, 2);
+                                        }
+                                    }
+                                    else if (string.IsNullOrEmpty(oComprobanteInfo?.SelloCFD)) {
+                                        totalFilesWarning++;
+                                    }
                                 }
                             }
-                        }
 
-                        if (!string.IsNullOrEmpty(ids)) {
-                            comprometidosArray.Add(ids);
-                        }
+                            if (!string.IsNullOrEmpty(ids)) {
+                                comprometidosArray.Add(ids);
+                            }
 
-                        // Errors and missing seals are reported together; when the total is 0 no
-                        // message is shown.
-                        var totalFiles = totalFilesError + totalFilesWarning;
-                        if (totalFiles == 1) {
-                            MessageBox.Show(" No se puede visualizar 1 archivo.", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        }
+                            // Errors and missing seals are reported together; when the total is 0 no
+                            // message is shown.
+                            var totalFiles = totalFilesError + totalFilesWarning;
+                            if (totalFiles == 1) {
+                                MessageBox.Show(" No se puede visualizar 1 archivo.", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            }
 
-                        if (totalFiles > 1) {
-                            MessageBox.Show(" No se puede visualizar " + totalFiles + " archivos.", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        }
+                            if (totalFiles > 1) {
+                                MessageBox.Show(" No se puede visualizar " + totalFiles + " archivos.", "Información", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            }
 
-                        // With no printable rows the report is not run and no QR code is deleted.
-                        if (!string.IsNullOrEmpty(ids)) {
-                            var report = new CLS_Report();
-                            report.PerformReport(ReportInfo.Id, comprometidosArray, 0);
-                            BQRCode.DeleteQRCode(BookId, ids);
+                            // With no printable rows the report is not run.
+                            if (!string.IsNullOrEmpty(ids)) {
+                                var report = new CLS_Report();
+                                report.PerformReport(ReportInfo.Id, comprometidosArray, 0);
+                            }
+                        }
+                        finally {
+                            // The QR codes inserted for the id list are deleted once the report
+                            // has run, or when a row or the report fails.
+                            if (!string.IsNullOrEmpty(ids)) {
+                                BQRCode.DeleteQRCode(BookId, ids);
+                            }
                         }
 
                         // The selection is cleared only after a run without errors; on error it is
@@ -240,11 +249,13 @@ namespace AuditaNETCalmera.Forms {
                         // Process.Start uses the shell by default in .NET Framework.
                         var procInfo = new Process();
                         procInfo.StartInfo.FileName = tempFile;
-                        procInfo.Start();
+                        // Start gives false when a viewer that is already running takes the file
+                        // over; then there is no process to wait for.
+                        bool procStarted = procInfo.Start();
                         // The UI thread blocks here until the viewer exits, plus two pauses of 3
                         // seconds, so the form does not respond during that time.
                         System.Threading.Thread.Sleep(3000);
-                        procInfo.WaitForExit();
+                        if (procStarted) procInfo.WaitForExit();
                         System.Threading.Thread.Sleep(3000);
                         // Cuando se termina de ver el attachment lo borramos.
                         try {
@@ -394,7 +405,7 @@ namespace AuditaNETCalmera.Forms {
                                         }
 
                                         try {
-                                            splashScreenManager1.SetWaitFormCaption($"Exportando [{j} de {TempGridCheckMarkSelection.SelectedCount}]");
+                                            splashScreenManager1.SetWaitFormCaption($"Exportando [{j + 1} de {TempGridCheckMarkSelection.SelectedCount}]");
                                             splashScreenManager1.SetWaitFormDescription($"Exportando [{gComprobanteInfo.uuid}] ...");
 
                                             // An empty XML counts as a missing file, not as an
@@ -515,6 +526,7 @@ namespace AuditaNETCalmera.Forms {
                             CrystalDecisions.CrystalReports.Engine.ReportDocument _oReport = CLS_Report.LoadRPT(reportPath, null);
                             CrystalDecisions.CrystalReports.Engine.ReportDocument _oReport2 = CLS_Report.LoadRPT(reportPath2, null);
 
+                            try {
                                 for (int j = 0; j < TempGridCheckMarkSelection.SelectedCount; j++) {
                                     if (Int32.TryParse(((DataRowView)TempGridCheckMarkSelection.GetSelectedRow(j)).Row["ID"].ToString(),
                                         out Id)) { }
@@ -667,14 +679,17 @@ namespace AuditaNETCalmera.Forms {
                                         }
                                     }
                                 }
-
-                                // Both report documents are released once all rows are done.
+                            }
+                            finally {
+                                // Both report documents are released once all rows are done, or
+                                // when a row fails.
                                 _oReport.Close();
                                 _oReport.Dispose();
                                 _oReport = null;
                                 _oReport2.Close();
                                 _oReport2.Dispose();
                                 _oReport2 = null;
+                            }
 
                                 if (splashScreenManager1.IsSplashFormVisible) {
                                     splashScreenManager1.CloseWaitForm();

@@ -166,13 +166,15 @@ namespace AuditaNETCalmera.Forms
 
         private void ExportExcelbarButtonItem_ItemClick(object sender, ItemClickEventArgs e)
         {
+            // Checked before the try, so a click ignored during another operation does not run
+            // the finally block and re-enable events under it.
+            if (!this.bEnableEvents)
+            {
+                return;
+            }
+
             try
             {
-                if (!this.bEnableEvents)
-                {
-                    return;
-                }
-
                 this.bEnableEvents = false;
                 this.Cursor = Cursors.WaitCursor;
                 this.SetProgramMessage("Exportando datos a Excel");

@@ -70,6 +70,7 @@ namespace BusinessLayer
         {
             var l_ObjCHKConnections = new CLS_CHKConnections();
             var l_Result = 0;
+            Form l_SplashParent = null;
             try
             {
                 l_ObjCHKConnections.StartConnectionsAndTransactions();
@@ -84,7 +85,7 @@ namespace BusinessLayer
                     SqlHelper.CHKConnections = l_ObjCHKConnections;
 
                     //Mosstrar Form
-                    SplashScreenManager.ShowForm(new Form(), typeof(AuditaNETCalmera.WaitForm1), true, true, false);
+                    SplashScreenManager.ShowForm(l_SplashParent = new Form(), typeof(AuditaNETCalmera.WaitForm1), true, true, false);
                     SplashScreenManager.Default.SetWaitFormDescription("Verificando estructuras...");
 
                     // The structure check, the log update and the default report all run inside
@@ -113,6 +114,15 @@ namespace BusinessLayer
                 // The original exception is replaced, so only its message is kept and the stack
                 // trace is lost.
                 throw new Exception(string.Format("ExecuteAssemblyBookStructure: {0}", ex.Message));
+            }
+            finally
+            {
+                //Cerrar Form, al terminar o al fallar
+                if (l_SplashParent != null)
+                {
+                    SplashScreenManager.Default?.CloseWaitForm();
+                    l_SplashParent.Dispose();
+                }
             }
         }
         #endregion

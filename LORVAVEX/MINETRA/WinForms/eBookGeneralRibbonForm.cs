@@ -45,16 +45,6 @@ namespace LORVAVEX.MINETRA.WinForms
             StatusBar = l_StatusBar;
         }
 
-        /// <summary>
-        /// Ya mostrada la forma, sus eventos quedan habilitados: la carga los apaga mientras prepara
-        /// los controles.
-        /// </summary>
-        protected override void OnShown(EventArgs e)
-        {
-            bEnableEvents = true;
-            base.OnShown(e);
-        }
-
         /// <summary>Muestra el mensaje en la barra de estado; sin mensaje, la barra queda libre.</summary>
         public void SetProgramMessage(string p_Message = "")
         {
