@@ -1,5 +1,5 @@
--- Esquema de la base de datos del proyecto (T-SQL). Crea lo que los trabajos leen y que el
--- programa no crea por si mismo: el catalogo de libros de la plataforma (DBCONF_BLOQ), reportes y
+-- Esquema de la base de datos del proyecto (T-SQL). Crea lo que el programa lee y no crea por
+-- si mismo: el catalogo de libros de la plataforma (DBCONF_BLOQ), reportes y
 -- sus preguntas, archivos adjuntos, ayudas, cubos y las tablas de documentos de los satelites.
 -- Lo corre el sustituto de SQL Server al iniciar (--script), o sqlcmd -i contra un servidor real.
 -- Solo crea la primera vez: si el catalogo ya existe no hace nada.
