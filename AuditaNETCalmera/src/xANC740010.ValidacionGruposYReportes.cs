@@ -38,13 +38,13 @@ namespace AuditaNETCalmera.Forms
             {
                 int canceladosSAT = 0;
                 int canceladosDOCTOS = 0;
-                int noHaceAmbos = 0;
+                int noEncontradosSAT = 0;
                 // An empty selection throws here, and the catch turns it into the info message;
                 // the finally block still clears the selection and reruns the search.
                 if (TempGridCheckMarkSelection.SelectedCount == 0)
                     throw new Exception("No se ha seleccionado ningún comprobante para validar.");
                 
-                CLS_ComprobanteBAL SATs = new CLS_ComprobanteBAL();
+                CLS_ComprobanteBAL comprobanteBAL = new CLS_ComprobanteBAL();
                 CLS_IoXMLBAL XMLBAL = new CLS_IoXMLBAL();
                 for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++)
                 {
@@ -70,47 +70,47 @@ namespace AuditaNETCalmera.Forms
                         bool cancelado = true;
                         if (!String.IsNullOrEmpty(gMaestraInfo.XML))
                         {
-                            XmlDocument Acuse = new XmlDocument();
-                            DataSet ACUSEdataSET = new DataSet();
-                            Acuse.LoadXml(gMaestraInfo.XML);
-                            XmlReader ACUSEXMLREADER ;
+                            XmlDocument comprobanteXml = new XmlDocument();
+                            DataSet comprobanteDataSet = new DataSet();
+                            comprobanteXml.LoadXml(gMaestraInfo.XML);
+                            XmlReader comprobanteReader ;
                             // When an addenda node exists it is removed and reading starts from
                             // its parent, so the addenda's elements do not add tables ahead of the
                             // invoice data that Tables[0] is expected to hold.
-                            XmlNode addendaNode = XMLBAL.GetAddendaNode(Acuse.InnerXml);
-                            XmlNode ACUSE;
+                            XmlNode addendaNode = XMLBAL.GetAddendaNode(comprobanteXml.InnerXml);
+                            XmlNode comprobanteNode;
                             if (addendaNode != null)
                             {
-                                ACUSE = addendaNode.ParentNode;
-                                XmlDocument xd = ACUSE.OwnerDocument;
-                                ACUSE.RemoveChild(addendaNode);
-                                // The StringWriter output is never read; only ACUSE is passed on
-                                // to the reader.
+                                comprobanteNode = addendaNode.ParentNode;
+                                XmlDocument xd = comprobanteNode.OwnerDocument;
+                                comprobanteNode.RemoveChild(addendaNode);
+                                // The StringWriter output is never read; only comprobanteNode is passed
+                                // on to the reader.
                                 StringWriter sw = new StringWriter();
                                 XmlTextWriter writer = new XmlTextWriter(sw);
                                 xd.WriteTo(writer);
-                                ACUSEXMLREADER = new XmlNodeReader(ACUSE);
+                                comprobanteReader = new XmlNodeReader(comprobanteNode);
                             }
                             else
                             {
-                                ACUSEXMLREADER = new XmlNodeReader(Acuse);
+                                comprobanteReader = new XmlNodeReader(comprobanteXml);
                             }
                             // The counter is reset per invoice because the relations handler
                             // attached below runs for every relation ReadXml creates on this new
                             // DataSet.
                             DataSetCounter = 0;
-                            ACUSEdataSET.Relations.CollectionChanged += new System.ComponentModel.CollectionChangeEventHandler(Relations_CollectionChanged);
-                            ACUSEdataSET.ReadXml(ACUSEXMLREADER);
+                            comprobanteDataSet.Relations.CollectionChanged += new System.ComponentModel.CollectionChangeEventHandler(Relations_CollectionChanged);
+                            comprobanteDataSet.ReadXml(comprobanteReader);
                             // Assumes the first table produced is the root element's and that its
                             // first row carries a "total" column; a missing table, row or column
                             // throws and ends the whole batch through the catch.
-                            DataTable ACUSEdt = ACUSEdataSET.Tables[0];
-                            double total = Convert.ToDouble(ACUSEdt.Rows[0]["total"].ToString());
-                            String estatus = SATs.EstatusAnteSAT(gMaestraInfo.RFCEmisor, gMaestraInfo.RFCReceptor, total, gMaestraInfo.uuid);
+                            DataTable comprobanteTabla = comprobanteDataSet.Tables[0];
+                            double total = Convert.ToDouble(comprobanteTabla.Rows[0]["total"].ToString());
+                            String estatus = comprobanteBAL.EstatusAnteSAT(gMaestraInfo.RFCEmisor, gMaestraInfo.RFCReceptor, total, gMaestraInfo.uuid);
                             // Any other reply, including an empty or error string from the
                             // service, is counted as "not found at the authority" and leaves the
                             // invoice unchanged.
-                            if (estatus != "VIGENTE" && estatus != "CANCELADO")  noHaceAmbos++;
+                            if (estatus != "VIGENTE" && estatus != "CANCELADO")  noEncontradosSAT++;
                             if (estatus == "VIGENTE" || estatus == "CANCELADO")
                             {
                                 // VIGENTE maps to not cancelled; CANCELADO maps to cancelled.
@@ -145,7 +145,7 @@ namespace AuditaNETCalmera.Forms
                 string message = String.Format("El proceso de validación ha finalizado, se encontraron: {0}", Environment.NewLine);
                 message = String.Format("{0}{1} comprobantes cancelados en SAT.{2}", message, canceladosSAT, Environment.NewLine);
                 message = String.Format("{0}{1} comprobantes cancelados en el Sistema.{2}", message, canceladosDOCTOS, Environment.NewLine);
-                message = String.Format("{0}{1} comprobantes NO encontrados en el SAT.{2}{2}", message, noHaceAmbos, Environment.NewLine);
+                message = String.Format("{0}{1} comprobantes NO encontrados en el SAT.{2}{2}", message, noEncontradosSAT, Environment.NewLine);
                 message = String.Format("{0}Los comprobantes han sido actualizados en base a la información del SAT, de la siguiente manera: {1}", message, Environment.NewLine);
                 message = String.Format("{0}{1} comprobantes cancelados en SAT.{2}", message, canceladosSAT, Environment.NewLine);
                 // This line prints canceladosSAT again, not canceladosDOCTOS, so both lines of the
