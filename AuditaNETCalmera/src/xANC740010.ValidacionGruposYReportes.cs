@@ -471,13 +471,13 @@ namespace AuditaNETCalmera.Forms
                     // Splits only on commas followed by an even number of quotes up to the end of the
                     // line, so commas inside quoted fields are kept. For a,"b,c",d this gives three
                     // fields. The quote characters stay in the values.
-                    string[] rows = Regex.Split(sr.ReadLine(), ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
+                    string[] fields = Regex.Split(sr.ReadLine(), ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
                     DataRow dr = dt.NewRow();
                     // A line with fewer fields than headers throws IndexOutOfRange; extra fields are
                     // dropped.
                     for (int i = 0; i < headers.Length; i++)
                     {
-                        dr[i] = rows[i];
+                        dr[i] = fields[i];
                     }
                     dt.Rows.Add(dr);
                 }
@@ -502,8 +502,8 @@ namespace AuditaNETCalmera.Forms
                         using (xANV100010 verXMLform = new xANV100010())
                         {
                             CLS_gMaestraInfo gMaestra = new CLS_gMaestraInfo();
-                            gMaestra.RazonSocialEmisor = ((System.Data.DataRowView)(object)TempGridCheckMarkSelection.GetSelectedRow(0)).Row["RAZONSOCIALEMISOR"].ToString();
-                            gMaestra.uuid = ((System.Data.DataRowView)(object)TempGridCheckMarkSelection.GetSelectedRow(0)).Row["UUID"].ToString();
+                            gMaestra.RazonSocialEmisor = ((System.Data.DataRowView)TempGridCheckMarkSelection.GetSelectedRow(0)).Row["RAZONSOCIALEMISOR"].ToString();
+                            gMaestra.uuid = ((System.Data.DataRowView)TempGridCheckMarkSelection.GetSelectedRow(0)).Row["UUID"].ToString();
                             // These sentinel texts in the issuer-name column mark rows with no
                             // stored document, so the lookup is skipped for them.
                             if (gMaestra.RazonSocialEmisor == "No se encontro el UUID")
