@@ -66,7 +66,7 @@ namespace AuditaNETCalmera.Forms {
 
                         // Holds at most one element, the comma-joined id list passed to the
                         // report.
-                        var comprometidosArray = new ArrayList();
+                        var valoresReporte = new ArrayList();
                         String ids = string.Empty;
                         try {
                             for (int i = 0; i < TempGridCheckMarkSelection.SelectedCount; i++) {
@@ -150,7 +150,7 @@ namespace AuditaNETCalmera.Forms {
                             }
 
                             if (!string.IsNullOrEmpty(ids)) {
-                                comprometidosArray.Add(ids);
+                                valoresReporte.Add(ids);
                             }
 
                             // Errors and missing seals are reported together; when the total is 0 no
@@ -167,7 +167,7 @@ namespace AuditaNETCalmera.Forms {
                             // With no printable rows the report is not run.
                             if (!string.IsNullOrEmpty(ids)) {
                                 var report = new CLS_Report();
-                                report.PerformReport(ReportInfo.Id, comprometidosArray, 0);
+                                report.PerformReport(ReportInfo.Id, valoresReporte, 0);
                             }
                         }
                         finally {
@@ -517,14 +517,14 @@ namespace AuditaNETCalmera.Forms {
                             // Both reports are loaded once before the loop and reused for each
                             // row, so both must be found even when the selection holds only one
                             // kind of document.
-                            var _bReport = new CLS_ReportBAL();
-                            CLS_ReportInfo repInfoComprobante = _bReport.GetReport(CurrentSettings.ReportNamegComprobante);
-                            CLS_ReportInfo repInfoRecibos = _bReport.GetReport(CurrentSettings.ReportNamegRecibos);
-                            String reportPath = _bReport.GetRPTFilePath(Path.Combine(Application.StartupPath, "RPT"), repInfoRecibos.Id);
-                            String reportPath2 = _bReport.GetRPTFilePath(Path.Combine(Application.StartupPath, "RPT"), repInfoComprobante.Id);
+                            var bReport = new CLS_ReportBAL();
+                            CLS_ReportInfo repInfoComprobante = bReport.GetReport(CurrentSettings.ReportNamegComprobante);
+                            CLS_ReportInfo repInfoRecibos = bReport.GetReport(CurrentSettings.ReportNamegRecibos);
+                            String reportPathRecibos = bReport.GetRPTFilePath(Path.Combine(Application.StartupPath, "RPT"), repInfoRecibos.Id);
+                            String reportPathComprobante = bReport.GetRPTFilePath(Path.Combine(Application.StartupPath, "RPT"), repInfoComprobante.Id);
 
-                            CrystalDecisions.CrystalReports.Engine.ReportDocument _oReport = CLS_Report.LoadRPT(reportPath, null);
-                            CrystalDecisions.CrystalReports.Engine.ReportDocument _oReport2 = CLS_Report.LoadRPT(reportPath2, null);
+                            CrystalDecisions.CrystalReports.Engine.ReportDocument oReportRecibos = CLS_Report.LoadRPT(reportPathRecibos, null);
+                            CrystalDecisions.CrystalReports.Engine.ReportDocument oReportComprobante = CLS_Report.LoadRPT(reportPathComprobante, null);
 
                             try {
                                 for (int j = 0; j < TempGridCheckMarkSelection.SelectedCount; j++) {
@@ -600,7 +600,7 @@ namespace AuditaNETCalmera.Forms {
 
                                     String namePDFFile = $"{CurrentSettings.m_gMaestraBAL.GetMaestraOutputFileName(gComprobanteInfo, CurrentSettings.OutputNameFormat)}.PDF";
 
-                                    String xmlExportDir = Path.Combine(exportDir, namePDFFile);
+                                    String pdfExportPath = Path.Combine(exportDir, namePDFFile);
 
 
                                     var BQRCode = new CLS_QRCodeBAL();
@@ -643,7 +643,7 @@ namespace AuditaNETCalmera.Forms {
                                                         // nothing and is not counted among the files that
                                                         // could not be downloaded.
                                                         if (fileAttachInfo != null && fileAttachInfo.Id > 0) {
-                                                            CLS_FileAccess.WriteFile(xmlExportDir, fileAttachInfo.FileData);
+                                                            CLS_FileAccess.WriteFile(pdfExportPath, fileAttachInfo.FileData);
                                                             CLS_BitacoraBAL.PushBitacora("Descargas de PDF", $"{gComprobanteInfo.Serie}{gComprobanteInfo.Folio}.xml", "", 0, "Descarga OK", gComprobanteInfo.TipoComprobante, "");
                                                         }
                                                     }
@@ -654,17 +654,17 @@ namespace AuditaNETCalmera.Forms {
                                                         // unlike printing, where the first selected row
                                                         // decides for the whole batch.
                                                         if (gComprobanteInfo.Origen.Trim() == "Recibos de Nómina".Trim()) {
-                                                            reportDocument = _oReport;
+                                                            reportDocument = oReportRecibos;
                                                         }
                                                         else {
-                                                            reportDocument = _oReport2;
+                                                            reportDocument = oReportComprobante;
                                                         }
 
                                                         // The same report document is reused for every row,
                                                         // so the parameter is overwritten each time and the
                                                         // export holds only this invoice.
                                                         reportDocument.SetParameterValue("@gMaestraIds", gComprobanteInfo.ID.ToString());
-                                                        reportDocument.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, xmlExportDir);
+                                                        reportDocument.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, pdfExportPath);
                                                     }
 
                                                     BQRCode.DeleteQRCode(BookId, gComprobanteInfo.ID);
@@ -683,12 +683,12 @@ namespace AuditaNETCalmera.Forms {
                             finally {
                                 // Both report documents are released once all rows are done, or
                                 // when a row fails.
-                                _oReport.Close();
-                                _oReport.Dispose();
-                                _oReport = null;
-                                _oReport2.Close();
-                                _oReport2.Dispose();
-                                _oReport2 = null;
+                                oReportRecibos.Close();
+                                oReportRecibos.Dispose();
+                                oReportRecibos = null;
+                                oReportComprobante.Close();
+                                oReportComprobante.Dispose();
+                                oReportComprobante = null;
                             }
 
                                 if (splashScreenManager1.IsSplashFormVisible) {
