@@ -51,7 +51,7 @@ namespace AuditaNETCalmera.Forms {
 
                         // Payroll receipts use the receipts report; any other origin uses the
                         // invoice report.
-                        if (ComprobanteRow.Origen.Trim() == "Recibos de Nómina".Trim()) {
+                        if (ComprobanteRow.Origen.Trim() == "Recibos de Nómina") {
                             ReportInfo = reportBAL.GetReport(CurrentSettings.ReportNamegRecibos);
                         }
                         else {
@@ -343,12 +343,10 @@ namespace AuditaNETCalmera.Forms {
 
                         exportDir = fbDialog.SelectedPath;
 
-                        String opcionActual = BusquedaPorcomboBoxEdit.Text;
                         var Problemes = 0;
                         var SinXML = 0;
                         var TC = 0.0;
                         String Version = "";
-                        String metodoBusqueda = opcionActual;
                         Int32 Id = 0;
 
                         if (!string.IsNullOrEmpty(exportDir)) {
@@ -442,7 +440,7 @@ namespace AuditaNETCalmera.Forms {
                             // the outer catch shows the message and the finally block closes the
                             // wait form.
                             if (!string.IsNullOrEmpty(uuidProblems)) {
-                                throw new Exception($"{uuidProblems}");
+                                throw new Exception(uuidProblems);
                             }
 
                             if (splashScreenManager1.IsSplashFormVisible) {
@@ -653,7 +651,7 @@ namespace AuditaNETCalmera.Forms {
                                                         // Here each row picks its own report by origin,
                                                         // unlike printing, where the first selected row
                                                         // decides for the whole batch.
-                                                        if (gComprobanteInfo.Origen.Trim() == "Recibos de Nómina".Trim()) {
+                                                        if (gComprobanteInfo.Origen.Trim() == "Recibos de Nómina") {
                                                             reportDocument = oReportRecibos;
                                                         }
                                                         else {
