@@ -48,19 +48,19 @@ namespace AuditaNETCalmera.Forms
                 {
                     if (this.TempGridCheckMarkSelection != null && this.TempGridCheckMarkSelection.SelectedCount > 0)
                     {
-                        string temp = "";
+                        string exportDir = "";
 
                         FolderBrowserDialog dlg = new FolderBrowserDialog();
                         // The dialog result is not checked. A cancelled dialog leaves SelectedPath
                         // empty, so the empty check below skips the whole export.
                         dlg.ShowDialog();
 
-                        temp = dlg.SelectedPath;
+                        exportDir = dlg.SelectedPath;
                         // Holds only the last missing-receipt message. If any row had no receipt,
                         // the final success box is not shown, but the other rows' files are still
                         // written.
                         string strMensajeError = "";
-                        if (!string.IsNullOrEmpty(temp))
+                        if (!string.IsNullOrEmpty(exportDir))
                         {
                             for (int i = 0; i < this.TempGridCheckMarkSelection.SelectedCount; i++)
                             {
@@ -88,7 +88,7 @@ namespace AuditaNETCalmera.Forms
                                             StreamWriter sw =
                                                 new StreamWriter(
                                                     Path.Combine(
-                                                        temp,
+                                                        exportDir,
                                                         string.Format(
                                                             "{0}.xml",
                                                             this.CurrentSettings.m_gMaestraBAL.GetMaestraOutputFileName(
@@ -210,9 +210,9 @@ namespace AuditaNETCalmera.Forms
             System.Globalization.NumberFormatInfo nfi = (System.Globalization.NumberFormatInfo)ci.NumberFormat.Clone();
             nfi.CurrencyNegativePattern = 14;
 
-            string sTemp = string.Format(nfi, "{0:c2}", e.Value);
+            string textoMoneda = string.Format(nfi, "{0:c2}", e.Value);
             if (e.Column.FieldName == "TOTAL" || e.Column.FieldName == "SUBTOTAL" || e.Column.FieldName == "IVA" || e.Column.FieldName == "DESCUENTO")
-                e.DisplayText = sTemp;
+                e.DisplayText = textoMoneda;
         }
 
         /// <summary>
@@ -259,11 +259,10 @@ namespace AuditaNETCalmera.Forms
         {
             if (e.RowHandle >= 0)
             {
-                bool Estado = false;
-                Estado = Convert.ToBoolean(this.ImportGrid1View.GetRowCellValue(e.RowHandle, this.ImportGrid1View.Columns["CANCELADO"]));
+                bool cancelado = Convert.ToBoolean(this.ImportGrid1View.GetRowCellValue(e.RowHandle, this.ImportGrid1View.Columns["CANCELADO"]));
                 string RazonSocialEmisor = Convert.ToString(this.ImportGrid1View.GetRowCellValue(e.RowHandle, this.ImportGrid1View.Columns["RAZONSOCIALEMISOR"]));
 
-                if (Estado)
+                if (cancelado)
                 {
                     e.Appearance.BackColor = System.Drawing.Color.Salmon;
                     e.Appearance.BackColor2 = Color.SeaShell;
