@@ -79,41 +79,41 @@ namespace DataLayer
         {
             if (row != null)
             {
-                ENT.CLS_CalendarizacionEmpresaINFO ContabilidadCalmera = new ENT.CLS_CalendarizacionEmpresaINFO();
+                ENT.CLS_CalendarizacionEmpresaINFO CalendarizacionEmpresa = new ENT.CLS_CalendarizacionEmpresaINFO();
 
                 if (row["NUM_DOC"] != DBNull.Value)
-                    ContabilidadCalmera.Id = Convert.ToInt32(row["NUM_DOC"]);
+                    CalendarizacionEmpresa.Id = Convert.ToInt32(row["NUM_DOC"]);
 
                 if (row["Frecuencia"] != DBNull.Value)
-                    ContabilidadCalmera.Frecuencia = row["Frecuencia"].ToString();
+                    CalendarizacionEmpresa.Frecuencia = row["Frecuencia"].ToString();
 
                 // The direct casts to int and DateTime need the column types to match exactly; a
                 // different numeric type throws InvalidCastException.
                 if (row["Periodo"] != DBNull.Value)
-                    ContabilidadCalmera.Periodo = (int)row["Periodo"];
+                    CalendarizacionEmpresa.Periodo = (int)row["Periodo"];
 
                 if (row["FrecuenciaPeriodo"] != DBNull.Value)
-                    ContabilidadCalmera.Frec_Pec = row["FrecuenciaPeriodo"].ToString();
+                    CalendarizacionEmpresa.Frec_Pec = row["FrecuenciaPeriodo"].ToString();
 
                 if (row["NumMes"] != DBNull.Value)
-                    ContabilidadCalmera.NumMes = (int)row["NumMes"];
+                    CalendarizacionEmpresa.NumMes = (int)row["NumMes"];
 
                 if (row["Mes"] != DBNull.Value)
-                    ContabilidadCalmera.Mes = row["Mes"].ToString();
+                    CalendarizacionEmpresa.Mes = row["Mes"].ToString();
 
                 if (row["Anio"] != DBNull.Value)
-                    ContabilidadCalmera.Anio = (int)row["Anio"];
+                    CalendarizacionEmpresa.Anio = (int)row["Anio"];
 
                 if (row["Fecha"] != DBNull.Value)
-                    ContabilidadCalmera.Fecha = (DateTime)row["Fecha"];
+                    CalendarizacionEmpresa.Fecha = (DateTime)row["Fecha"];
 
                 if (row["Fechainicio"] != DBNull.Value)
-                    ContabilidadCalmera.Fechainicio = (DateTime)row["Fechainicio"];
+                    CalendarizacionEmpresa.Fechainicio = (DateTime)row["Fechainicio"];
 
                 if (row["FechaFinal"] != DBNull.Value)
-                    ContabilidadCalmera.FechaFinal = (DateTime)row["FechaFinal"];
+                    CalendarizacionEmpresa.FechaFinal = (DateTime)row["FechaFinal"];
 
-                return ContabilidadCalmera;
+                return CalendarizacionEmpresa;
             }
             else
             {
@@ -126,35 +126,35 @@ namespace DataLayer
         /// Inserta el registro a la tabla.
         /// </summary>
         /// <returns>Regresa el identificador del movimiento que fue insertado.</returns>
-        public int Insert(ENT.CLS_CalendarizacionEmpresaINFO ContabilidadCalmera)
+        public int Insert(ENT.CLS_CalendarizacionEmpresaINFO CalendarizacionEmpresa)
         {
             try {
                 // A null entity or a missing table name returns 0 and inserts nothing.
-                if (ContabilidadCalmera != null)
+                if (CalendarizacionEmpresa != null)
                 {
                     List<CLS_FieldValues> fieldList = new List<CLS_FieldValues>();
 
                     // Frecuencia and Frec_Pec go through ToString(), so a null value throws
                     // NullReferenceException, which is rethrown as a plain Exception with only the
                     // message kept.
-                    fieldList.Add(new CLS_FieldValues("Frecuencia", ContabilidadCalmera.Frecuencia.ToString(), ModEnums.FieldType.fTexto));
+                    fieldList.Add(new CLS_FieldValues("Frecuencia", CalendarizacionEmpresa.Frecuencia.ToString(), ModEnums.FieldType.fTexto));
 
-                    fieldList.Add(new CLS_FieldValues("Periodo", ContabilidadCalmera.Periodo.ToString(), ModEnums.FieldType.fEntero));
+                    fieldList.Add(new CLS_FieldValues("Periodo", CalendarizacionEmpresa.Periodo.ToString(), ModEnums.FieldType.fEntero));
 
-                    fieldList.Add(new CLS_FieldValues("FrecuenciaPeriodo", ContabilidadCalmera.Frec_Pec.ToString(), ModEnums.FieldType.fTexto));
+                    fieldList.Add(new CLS_FieldValues("FrecuenciaPeriodo", CalendarizacionEmpresa.Frec_Pec.ToString(), ModEnums.FieldType.fTexto));
 
-                    fieldList.Add(new CLS_FieldValues("NumMes", ContabilidadCalmera.NumMes.ToString(), ModEnums.FieldType.fEntero));
+                    fieldList.Add(new CLS_FieldValues("NumMes", CalendarizacionEmpresa.NumMes.ToString(), ModEnums.FieldType.fEntero));
 
-                    fieldList.Add(new CLS_FieldValues("Mes", ContabilidadCalmera.Mes, ModEnums.FieldType.fTexto));
+                    fieldList.Add(new CLS_FieldValues("Mes", CalendarizacionEmpresa.Mes, ModEnums.FieldType.fTexto));
 
-                    fieldList.Add(new CLS_FieldValues("Anio", ContabilidadCalmera.Anio.ToString(), ModEnums.FieldType.fEntero));
+                    fieldList.Add(new CLS_FieldValues("Anio", CalendarizacionEmpresa.Anio.ToString(), ModEnums.FieldType.fEntero));
 
                     // The dates are passed as text in the current culture's format.
-                    fieldList.Add(new CLS_FieldValues("Fecha", ContabilidadCalmera.Fecha.ToString(), ModEnums.FieldType.fFecha));
+                    fieldList.Add(new CLS_FieldValues("Fecha", CalendarizacionEmpresa.Fecha.ToString(), ModEnums.FieldType.fFecha));
 
-                    fieldList.Add(new CLS_FieldValues("Fechainicio", ContabilidadCalmera.Fechainicio.ToString(), ModEnums.FieldType.fFecha));
+                    fieldList.Add(new CLS_FieldValues("Fechainicio", CalendarizacionEmpresa.Fechainicio.ToString(), ModEnums.FieldType.fFecha));
 
-                    fieldList.Add(new CLS_FieldValues("FechaFinal", ContabilidadCalmera.FechaFinal.ToString(), ModEnums.FieldType.fFecha));
+                    fieldList.Add(new CLS_FieldValues("FechaFinal", CalendarizacionEmpresa.FechaFinal.ToString(), ModEnums.FieldType.fFecha));
 
                     if (!string.IsNullOrEmpty(HeaderTableName))
                     {
@@ -176,35 +176,35 @@ namespace DataLayer
         /// Actualiza un registro
         /// </summary>
         /// <returns></returns>
-        public int Update(ENT.CLS_CalendarizacionEmpresaINFO ContabilidadCalmera)
+        public int Update(ENT.CLS_CalendarizacionEmpresaINFO CalendarizacionEmpresa)
         {
             try {
-                if (ContabilidadCalmera != null)
+                if (CalendarizacionEmpresa != null)
                 {
                     List<CLS_FieldValues> fieldList = new List<CLS_FieldValues>();
 
-                    fieldList.Add(new CLS_FieldValues("Frecuencia", ContabilidadCalmera.Frecuencia.ToString(), ModEnums.FieldType.fTexto));
+                    fieldList.Add(new CLS_FieldValues("Frecuencia", CalendarizacionEmpresa.Frecuencia.ToString(), ModEnums.FieldType.fTexto));
 
-                    fieldList.Add(new CLS_FieldValues("Periodo", ContabilidadCalmera.Periodo.ToString(), ModEnums.FieldType.fEntero));
+                    fieldList.Add(new CLS_FieldValues("Periodo", CalendarizacionEmpresa.Periodo.ToString(), ModEnums.FieldType.fEntero));
 
-                    fieldList.Add(new CLS_FieldValues("FrecuenciaPeriodo", ContabilidadCalmera.Frec_Pec.ToString(), ModEnums.FieldType.fTexto));
+                    fieldList.Add(new CLS_FieldValues("FrecuenciaPeriodo", CalendarizacionEmpresa.Frec_Pec.ToString(), ModEnums.FieldType.fTexto));
 
-                    fieldList.Add(new CLS_FieldValues("NumMes", ContabilidadCalmera.NumMes.ToString(), ModEnums.FieldType.fEntero));
+                    fieldList.Add(new CLS_FieldValues("NumMes", CalendarizacionEmpresa.NumMes.ToString(), ModEnums.FieldType.fEntero));
 
-                    fieldList.Add(new CLS_FieldValues("Mes", ContabilidadCalmera.Mes, ModEnums.FieldType.fTexto));
+                    fieldList.Add(new CLS_FieldValues("Mes", CalendarizacionEmpresa.Mes, ModEnums.FieldType.fTexto));
 
-                    fieldList.Add(new CLS_FieldValues("Anio", ContabilidadCalmera.Anio.ToString(), ModEnums.FieldType.fEntero));
+                    fieldList.Add(new CLS_FieldValues("Anio", CalendarizacionEmpresa.Anio.ToString(), ModEnums.FieldType.fEntero));
 
-                    fieldList.Add(new CLS_FieldValues("Fecha", ContabilidadCalmera.Fecha.ToString(), ModEnums.FieldType.fFecha));
+                    fieldList.Add(new CLS_FieldValues("Fecha", CalendarizacionEmpresa.Fecha.ToString(), ModEnums.FieldType.fFecha));
 
-                    fieldList.Add(new CLS_FieldValues("Fechainicio", ContabilidadCalmera.Fechainicio.ToString(), ModEnums.FieldType.fFecha));
+                    fieldList.Add(new CLS_FieldValues("Fechainicio", CalendarizacionEmpresa.Fechainicio.ToString(), ModEnums.FieldType.fFecha));
 
-                    fieldList.Add(new CLS_FieldValues("FechaFinal", ContabilidadCalmera.FechaFinal.ToString(), ModEnums.FieldType.fFecha));
+                    fieldList.Add(new CLS_FieldValues("FechaFinal", CalendarizacionEmpresa.FechaFinal.ToString(), ModEnums.FieldType.fFecha));
 
                     if (!string.IsNullOrEmpty(HeaderTableName))
                     {
                         // The row to update is picked by the entity Id.
-                        return Functions.UpdateinBook(BookName, fieldList, null, ContabilidadCalmera.Id, ConnectionString);
+                        return Functions.UpdateinBook(BookName, fieldList, null, CalendarizacionEmpresa.Id, ConnectionString);
                     }
                 }
             } catch (Exception ex) {
