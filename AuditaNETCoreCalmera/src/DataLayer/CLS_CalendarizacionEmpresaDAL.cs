@@ -225,7 +225,7 @@ namespace DataLayer
             string query = string.Format("UPDATE {0} SET NUM_DOC = NUM_DOC * -1 WHERE NUM_DOC = {1}; SELECT @@RowCount ", HeaderTableName, Id);
             // The result is whatever ExecuteNonQuery returns, which depends on SqlHelper and not
             // on the trailing SELECT.
-            return Convert.ToInt32(SqlHelper.ExecuteNonQuery(query, ConnectionString));
+            return SqlHelper.ExecuteNonQuery(query, ConnectionString);
         }
 
         ///<summary>
@@ -239,7 +239,7 @@ namespace DataLayer
             string query = string.Format( @"Delete {0} WHERE {1}={2} ",
                                             HeaderTableName, "Anio", Anio);
 
-            return Convert.ToInt32(SqlHelper.ExecuteNonQuery(query, ConnectionString));
+            return SqlHelper.ExecuteNonQuery(query, ConnectionString);
         }
 
         ///<summary>
