@@ -1309,9 +1309,8 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNETCoreCalmera.Core.BusinessLayer
                     keyword.Header1 = "Nombre";
                     keyword.Header2 = "Descripcion";
                     keyword.TableName = gOrigenTableH;
-                    // The insert goes through the CLS_TAB_EST base type of the help object, and
-                    // the new id is kept as the result.
-                    keyword.Id = ((LORVAVEX.MINETRA.CoreFoundation.eBook.DataLayer.CLS_TAB_EST)dbhlp).Insert(keyword);
+                    // The new id is kept as the result.
+                    keyword.Id = dbhlp.Insert(keyword);
                     result = keyword.Id;
                 }
             }
