@@ -1353,7 +1353,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNETCoreCalmera.Core.BusinessLayer
                         ProgramSec = "OlapCubeLayout",
                         IdSec = numID,
                         AttachDate = DateTime.Now,
-                        FileName = String.Concat("layout"),
+                        FileName = "layout",
                         FileData = System.Text.Encoding.UTF8.GetBytes(global::AuditaNETCoreCalmera.Properties.Resources.CuboProductos)
                     };
                     objLayout.Save(objLayoutInfo);
