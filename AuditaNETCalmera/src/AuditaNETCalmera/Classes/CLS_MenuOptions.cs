@@ -208,15 +208,15 @@ namespace AuditaNETCalmera.Classes
         }
 
 
-        public void PerformBookVerification(List<string> m_ParameterList)
+        public void PerformBookVerification(List<string> paramList)
         {
             bool Mostrarmsg = true;
             try
             {
                 DialogResult choice = DialogResult.Yes;
 
-                if (m_ParameterList != null && m_ParameterList.Count > 0)
-                    Mostrarmsg = (m_ParameterList[0].ToString() == "1");
+                if (paramList != null && paramList.Count > 0)
+                    Mostrarmsg = (paramList[0].ToString() == "1");
 
                 if (Mostrarmsg)
                     choice = MessageBox.Show("¿Confirma que desea ejecutar el proceso de verificación de tabla?",
@@ -262,20 +262,20 @@ namespace AuditaNETCalmera.Classes
 
 
 
-        private void performBusquedaAvanzadaCalmera(List<string> m_ParameterList)
+        private void performBusquedaAvanzadaCalmera(List<string> paramList)
         {
             try
             {
                 AuditaNETCalmera.Forms.xANC740010 frm = new AuditaNETCalmera.Forms.xANC740010();
                 // A null or empty list, or "1", selects Principal and "0" selects Satellite. Any
                 // other value leaves CurrentSatellite unchanged.
-                if (m_ParameterList == null)
+                if (paramList == null)
                     frm.CurrentSatellite = AuditaNETCoreCalmera.EntityObjects.SatelliteType.Principal;
-                else if (m_ParameterList.Count == 0)
+                else if (paramList.Count == 0)
                     frm.CurrentSatellite = AuditaNETCoreCalmera.EntityObjects.SatelliteType.Principal;
-                else if (m_ParameterList[0] == "1")
+                else if (paramList[0] == "1")
                     frm.CurrentSatellite = AuditaNETCoreCalmera.EntityObjects.SatelliteType.Principal;
-                else if (m_ParameterList[0] == "0")
+                else if (paramList[0] == "0")
                     frm.CurrentSatellite = AuditaNETCoreCalmera.EntityObjects.SatelliteType.Satellite;
                 performForm(frm);
             }
