@@ -216,7 +216,7 @@ namespace AuditaNETCalmera.Classes
                 DialogResult choice = DialogResult.Yes;
 
                 if (paramList != null && paramList.Count > 0)
-                    Mostrarmsg = (paramList[0].ToString() == "1");
+                    Mostrarmsg = (paramList[0] == "1");
 
                 if (Mostrarmsg)
                     choice = MessageBox.Show("¿Confirma que desea ejecutar el proceso de verificación de tabla?",
