@@ -18,8 +18,8 @@ namespace AuditaNETCalmera.Forms
         internal SimpleButton CancelSimpleButton;
         internal SimpleButton AceptSimpleButton;
         internal ComboBoxEdit MonthComboBoxEdit;
-        internal LabelControl LabelControl2;
-        internal LabelControl LabelControl1;
+        internal LabelControl MesLabelControl;
+        internal LabelControl AnioLabelControl;
         internal SpinEdit AnioSpinEdit;
         private IContainer components = null;
 
@@ -191,8 +191,8 @@ namespace AuditaNETCalmera.Forms
             this.CancelSimpleButton = new SimpleButton();
             this.AceptSimpleButton = new SimpleButton();
             this.MonthComboBoxEdit = new ComboBoxEdit();
-            this.LabelControl2 = new LabelControl();
-            this.LabelControl1 = new LabelControl();
+            this.MesLabelControl = new LabelControl();
+            this.AnioLabelControl = new LabelControl();
             this.AnioSpinEdit = new SpinEdit();
             ((ISupportInitialize)(this.RibbonControl)).BeginInit();
             ((ISupportInitialize)(this.ClientPanel)).BeginInit();
@@ -219,8 +219,8 @@ namespace AuditaNETCalmera.Forms
             this.ClientPanel.Controls.Add(this.CancelSimpleButton);
             this.ClientPanel.Controls.Add(this.AceptSimpleButton);
             this.ClientPanel.Controls.Add(this.MonthComboBoxEdit);
-            this.ClientPanel.Controls.Add(this.LabelControl2);
-            this.ClientPanel.Controls.Add(this.LabelControl1);
+            this.ClientPanel.Controls.Add(this.MesLabelControl);
+            this.ClientPanel.Controls.Add(this.AnioLabelControl);
             this.ClientPanel.Controls.Add(this.AnioSpinEdit);
             this.ClientPanel.Location = new Point(0, 61);
             this.ClientPanel.Size = new Size(469, 202);
@@ -277,21 +277,21 @@ namespace AuditaNETCalmera.Forms
             this.MonthComboBoxEdit.Size = new Size(100, 22);
             this.MonthComboBoxEdit.TabIndex = 21;
             // 
-            // LabelControl2
+            // MesLabelControl
             // 
-            this.LabelControl2.Location = new Point(97, 62);
-            this.LabelControl2.Name = "LabelControl2";
-            this.LabelControl2.Size = new Size(23, 13);
-            this.LabelControl2.TabIndex = 20;
-            this.LabelControl2.Text = "Mes:";
+            this.MesLabelControl.Location = new Point(97, 62);
+            this.MesLabelControl.Name = "MesLabelControl";
+            this.MesLabelControl.Size = new Size(23, 13);
+            this.MesLabelControl.TabIndex = 20;
+            this.MesLabelControl.Text = "Mes:";
             // 
-            // LabelControl1
+            // AnioLabelControl
             // 
-            this.LabelControl1.Location = new Point(240, 62);
-            this.LabelControl1.Name = "LabelControl1";
-            this.LabelControl1.Size = new Size(23, 13);
-            this.LabelControl1.TabIndex = 19;
-            this.LabelControl1.Text = "Año:";
+            this.AnioLabelControl.Location = new Point(240, 62);
+            this.AnioLabelControl.Name = "AnioLabelControl";
+            this.AnioLabelControl.Size = new Size(23, 13);
+            this.AnioLabelControl.TabIndex = 19;
+            this.AnioLabelControl.Text = "Año:";
             // 
             // AnioSpinEdit
             // 
