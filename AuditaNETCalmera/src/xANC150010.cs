@@ -64,10 +64,10 @@ namespace AuditaNETCalmera.Forms
         private void xANC150010_Load(object sender, EventArgs e)
         {
             // bStart makes the prefill run once per load pass.
-            if ((bStart))
+            if (bStart)
             {
                 bStart = !bStart;
-                if ((bEnableEvents))
+                if (bEnableEvents)
                 {
                     bEnableEvents = !bEnableEvents;
 
@@ -112,7 +112,7 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         private void AceptSimpleButton_Click(object sender, EventArgs e)
         {
-            if ((bEnableEvents))
+            if (bEnableEvents)
             {
                 bEnableEvents = !bEnableEvents;
                 Cursor = Cursors.WaitCursor;
