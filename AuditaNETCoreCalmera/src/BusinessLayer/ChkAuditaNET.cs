@@ -138,7 +138,7 @@ namespace BusinessLayer
             var l_ObjSatFieldNames = new LORVAVEX.MINETRA.Satelites.AuditaNET.Core.EntityObjects.CLS_gMaestraSATFieldNames();
             var l_ObjgComprobanteFieldNames = new EntityObjects.CLS_gComprobanteSATFieldNames();
             var l_ObjReciboFieldNames = new EntityObjects.CLS_RecbioSATFieldNames();
-            l_ObjGMaestraCalmeraBAL.GetOrCreateGetGenericGetNominaExcel(1, l_ObjSatFieldNames, l_ObjgComprobanteFieldNames, l_ObjReciboFieldNames);
+            l_ObjGMaestraCalmeraBAL.GetOrCreateGetGenericGetNominaExcel((int)AuditaNETCoreCalmera.EntityObjects.SatelliteType.AuditaNET, l_ObjSatFieldNames, l_ObjgComprobanteFieldNames, l_ObjReciboFieldNames);
 
         }
         #endregion
