@@ -12,7 +12,6 @@ using LORVAVEX.MINETRA.CoreFoundation.eBOOK.BusinessLayer;
 using LORVAVEX.MINETRA.CoreFoundation.eBOOK.DataLayer;
 using LORVAVEX.MINETRA.Satelites.Guardata.Core.BusinessLayer;
 using LORVAVEX.PROCNASA.DataAccess;
-using LORVAVEX.MINETRA.CoreFoundation.eBook.EntityObjects;
 
 namespace LORVAVEX.MINETRA.Satelites.AuditaNETCoreCalmera.Core.BusinessLayer
 {
