@@ -1362,8 +1362,7 @@ namespace LORVAVEX.MINETRA.Satelites.AuditaNETCoreCalmera.Core.BusinessLayer
             {
                 // Wraps any failure with the method name. Only the message is kept; the original
                 // exception is not attached.
-                string msg = String.Format("CLS_ReportsBAl.CreateProductsCube: {0}", Ex.Message);
-                throw new Exception(msg);
+                throw new Exception(String.Format("CLS_ReportsBAl.CreateProductsCube: {0}", Ex.Message));
             }
         }
 
