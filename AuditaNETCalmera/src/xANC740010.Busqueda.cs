@@ -34,7 +34,7 @@ namespace AuditaNETCalmera.Forms
         /// <remarks>No recibe argumentos</remarks>
 
         #region Events
-        private void xANC110312_Load(object sender, EventArgs e)
+        private void xANC740010_Load(object sender, EventArgs e)
         {
             // bEnableEvents guards against re-entrant handling while this method runs. The finally
             // block sets it back to true in every case.
@@ -116,7 +116,7 @@ namespace AuditaNETCalmera.Forms
             }
         }
 
-        private void xANC110312_FormClosing(object sender, FormClosingEventArgs e)
+        private void xANC740010_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (bEnableEvents)
             {

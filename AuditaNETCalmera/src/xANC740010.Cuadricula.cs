@@ -253,8 +253,8 @@ namespace AuditaNETCalmera.Forms
             }
         }
         #endregion
-        #region xANC110010_Activated
-        private void xANC110010_Activated(object sender, EventArgs e)
+        #region xANC740010_Activated
+        private void xANC740010_Activated(object sender, EventArgs e)
         {
             // bStart lets the body run on the first activation only, and bEnableEvents blocks
             // re-entry while it runs. bStart is cleared before the second check, so if events are

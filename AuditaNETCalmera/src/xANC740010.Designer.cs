@@ -1237,9 +1237,9 @@ namespace AuditaNETCalmera.Forms
             this.ProgramadorAutor = "Ing. Nombre Ejemplo";
             this.ProgramadorUltimaModificación = "Ing. Nombre Ejemplo";
             this.Text = "Busqueda Avanzada Comprobantes Importados";
-            this.Activated += new System.EventHandler(this.xANC110010_Activated);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.xANC110312_FormClosing);
-            this.Load += new System.EventHandler(this.xANC110312_Load);
+            this.Activated += new System.EventHandler(this.xANC740010_Activated);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.xANC740010_FormClosing);
+            this.Load += new System.EventHandler(this.xANC740010_Load);
             ((System.ComponentModel.ISupportInitialize)(this.RibbonControl)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ClientPanel)).EndInit();
             this.ClientPanel.ResumeLayout(false);

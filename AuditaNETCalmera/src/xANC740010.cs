@@ -353,7 +353,7 @@ namespace AuditaNETCalmera.Forms
         private void reloadData()
         {
             bEnableEvents = true;
-            xANC110312_Load(this, new EventArgs());
+            xANC740010_Load(this, new EventArgs());
             SearchSimpleButton.PerformClick();
             bEnableEvents = false;
         }
