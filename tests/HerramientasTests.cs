@@ -122,7 +122,7 @@ namespace AuditaNETCalmera.Tests
             EnBusqueda(b =>
             {
                 b.Marcar(Uno);
-                Pantalla.Correr(() => Pantalla.Campo<DateEdit>(b.Forma, "AnioSpinEdit").DateTime = new DateTime(2020, 5, 5));
+                Pantalla.Correr(() => Pantalla.Campo<DateEdit>(b.Forma, "FechaInicialDateEdit").DateTime = new DateTime(2020, 5, 5));
                 List<string> l_Listados = null;
                 var l_Pdfs = Nuevos("Documentos del a*.pdf", () => ConReportes(b, d =>
                 {
@@ -134,7 +134,7 @@ namespace AuditaNETCalmera.Tests
                 string l_Texto = File.ReadAllText(Assert.Single(l_Pdfs));
                 Assert.All(new[] { "Report: Documentos del a\\361o", "@Anio = 2024", Uno + " | Clientes | 116", Dos + " | Clientes | 232" }, t => Assert.Contains(t, l_Texto));
                 Assert.DoesNotContain(Tres, l_Texto);
-                Pantalla.Correr(() => Assert.Equal((0, new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)), (b.Vista.SelectedRowsCount, Pantalla.Campo<DateEdit>(b.Forma, "AnioSpinEdit").DateTime)));
+                Pantalla.Correr(() => Assert.Equal((0, new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)), (b.Vista.SelectedRowsCount, Pantalla.Campo<DateEdit>(b.Forma, "FechaInicialDateEdit").DateTime)));
             });
         }
 

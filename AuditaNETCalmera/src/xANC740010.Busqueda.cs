@@ -174,14 +174,14 @@ namespace AuditaNETCalmera.Forms
                         Cursor = Cursors.WaitCursor;
                         Application.DoEvents();
 
-                        // The start date is read from AnioSpinEdit and the end date from
-                        // MonthComboBoxEdit. Both are reformatted as yyyy-MM-dd, for example
+                        // The start date is read from FechaInicialDateEdit and the end date from
+                        // FechaFinalDateEdit. Both are reformatted as yyyy-MM-dd, for example
                         // 2024-03-01, before being passed on.
-                        if (!DateTime.TryParse(AnioSpinEdit.Text, out LastDateInit))
+                        if (!DateTime.TryParse(FechaInicialDateEdit.Text, out LastDateInit))
                         {
                             throw new Exception("La fecha inicial no tien un formato valido");
                         }
-                        if (!DateTime.TryParse(MonthComboBoxEdit.Text, out LastDateEnd))
+                        if (!DateTime.TryParse(FechaFinalDateEdit.Text, out LastDateEnd))
                         {
                             throw new Exception("La fecha final no tien un formato valido");
                         }

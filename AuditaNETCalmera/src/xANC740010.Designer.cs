@@ -136,8 +136,8 @@ namespace AuditaNETCalmera.Forms
             this.SearchSimpleButton = new DevExpress.XtraEditors.SimpleButton();
             this.LabelControl2 = new DevExpress.XtraEditors.LabelControl();
             this.LabelControl1 = new DevExpress.XtraEditors.LabelControl();
-            this.AnioSpinEdit = new DevExpress.XtraEditors.DateEdit();
-            this.MonthComboBoxEdit = new DevExpress.XtraEditors.DateEdit();
+            this.FechaInicialDateEdit = new DevExpress.XtraEditors.DateEdit();
+            this.FechaFinalDateEdit = new DevExpress.XtraEditors.DateEdit();
             this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
             this.UsarRangoFechascheckBox = new System.Windows.Forms.CheckBox();
             this.BusquedaPorcomboBoxEdit = new DevExpress.XtraEditors.ComboBoxEdit();
@@ -163,10 +163,10 @@ namespace AuditaNETCalmera.Forms
             ((System.ComponentModel.ISupportInitialize)(this.PolizaGeneradaRepositoryItemCheckEdit)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemCheckEdit1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.Largeimage)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.AnioSpinEdit.Properties.CalendarTimeProperties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.AnioSpinEdit.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.MonthComboBoxEdit.Properties.CalendarTimeProperties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.MonthComboBoxEdit.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaInicialDateEdit.Properties.CalendarTimeProperties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaInicialDateEdit.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaFinalDateEdit.Properties.CalendarTimeProperties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaFinalDateEdit.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.BusquedaPorcomboBoxEdit.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.behaviorManager1)).BeginInit();
             this.SuspendLayout();
@@ -223,8 +223,8 @@ namespace AuditaNETCalmera.Forms
             this.ClientPanel.Controls.Add(this.labelControl4);
             this.ClientPanel.Controls.Add(this.LabelControl2);
             this.ClientPanel.Controls.Add(this.LabelControl1);
-            this.ClientPanel.Controls.Add(this.AnioSpinEdit);
-            this.ClientPanel.Controls.Add(this.MonthComboBoxEdit);
+            this.ClientPanel.Controls.Add(this.FechaInicialDateEdit);
+            this.ClientPanel.Controls.Add(this.FechaFinalDateEdit);
             this.ClientPanel.Controls.Add(this.OrigenlabelControl);
             this.ClientPanel.Controls.Add(this.splitContainerControl1);
             this.ClientPanel.Controls.Add(this.SearchSimpleButton);
@@ -1130,34 +1130,34 @@ namespace AuditaNETCalmera.Forms
             this.LabelControl1.TabIndex = 21;
             this.LabelControl1.Text = "Fecha Inicial:";
             // 
-            // AnioSpinEdit
+            // FechaInicialDateEdit
             // 
-            this.AnioSpinEdit.EditValue = null;
-            this.AnioSpinEdit.Location = new System.Drawing.Point(633, 7);
-            this.AnioSpinEdit.Name = "AnioSpinEdit";
-            this.AnioSpinEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.FechaInicialDateEdit.EditValue = null;
+            this.FechaInicialDateEdit.Location = new System.Drawing.Point(633, 7);
+            this.FechaInicialDateEdit.Name = "FechaInicialDateEdit";
+            this.FechaInicialDateEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            this.AnioSpinEdit.Properties.CalendarTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.FechaInicialDateEdit.Properties.CalendarTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.AnioSpinEdit.Properties.EditValueChangedFiringMode = DevExpress.XtraEditors.Controls.EditValueChangedFiringMode.Buffered;
-            this.AnioSpinEdit.Properties.Mask.EditMask = "";
-            this.AnioSpinEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
-            this.AnioSpinEdit.Size = new System.Drawing.Size(96, 22);
-            this.AnioSpinEdit.TabIndex = 20;
+            this.FechaInicialDateEdit.Properties.EditValueChangedFiringMode = DevExpress.XtraEditors.Controls.EditValueChangedFiringMode.Buffered;
+            this.FechaInicialDateEdit.Properties.Mask.EditMask = "";
+            this.FechaInicialDateEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
+            this.FechaInicialDateEdit.Size = new System.Drawing.Size(96, 22);
+            this.FechaInicialDateEdit.TabIndex = 20;
             // 
-            // MonthComboBoxEdit
+            // FechaFinalDateEdit
             // 
-            this.MonthComboBoxEdit.EditValue = null;
-            this.MonthComboBoxEdit.Location = new System.Drawing.Point(807, 7);
-            this.MonthComboBoxEdit.Name = "MonthComboBoxEdit";
-            this.MonthComboBoxEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.FechaFinalDateEdit.EditValue = null;
+            this.FechaFinalDateEdit.Location = new System.Drawing.Point(807, 7);
+            this.FechaFinalDateEdit.Name = "FechaFinalDateEdit";
+            this.FechaFinalDateEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            this.MonthComboBoxEdit.Properties.CalendarTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.FechaFinalDateEdit.Properties.CalendarTimeProperties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.MonthComboBoxEdit.Properties.Mask.EditMask = "";
-            this.MonthComboBoxEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
-            this.MonthComboBoxEdit.Size = new System.Drawing.Size(93, 22);
-            this.MonthComboBoxEdit.TabIndex = 23;
+            this.FechaFinalDateEdit.Properties.Mask.EditMask = "";
+            this.FechaFinalDateEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
+            this.FechaFinalDateEdit.Size = new System.Drawing.Size(93, 22);
+            this.FechaFinalDateEdit.TabIndex = 23;
             // 
             // labelControl4
             // 
@@ -1261,10 +1261,10 @@ namespace AuditaNETCalmera.Forms
             ((System.ComponentModel.ISupportInitialize)(this.PolizaGeneradaRepositoryItemCheckEdit)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemCheckEdit1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.Largeimage)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.AnioSpinEdit.Properties.CalendarTimeProperties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.AnioSpinEdit.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.MonthComboBoxEdit.Properties.CalendarTimeProperties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.MonthComboBoxEdit.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaInicialDateEdit.Properties.CalendarTimeProperties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaInicialDateEdit.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaFinalDateEdit.Properties.CalendarTimeProperties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.FechaFinalDateEdit.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.BusquedaPorcomboBoxEdit.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.behaviorManager1)).EndInit();
             this.ResumeLayout(false);

@@ -171,8 +171,8 @@ namespace AuditaNETCalmera.Forms
         private BarButtonItem VerPDFBarButtonItem;
         internal LabelControl LabelControl2;
         internal LabelControl LabelControl1;
-        private DateEdit AnioSpinEdit;
-        private DateEdit MonthComboBoxEdit;
+        private DateEdit FechaInicialDateEdit;
+        private DateEdit FechaFinalDateEdit;
         private PanelControl panelControl1;
         private System.Windows.Forms.TextBox textBoxListaEFC;
         private SimpleButton btnLimpiar;
@@ -340,8 +340,8 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         private void loadActualDate()
         {
-            AnioSpinEdit.DateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
-            MonthComboBoxEdit.DateTime = DateTime.Now;
+            FechaInicialDateEdit.DateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+            FechaFinalDateEdit.DateTime = DateTime.Now;
             bEnableEvents = true;
             bEnableEvents = false;
         }
@@ -571,9 +571,9 @@ namespace AuditaNETCalmera.Forms
             {
                 case "UUID":
                     this.UsarRangoFechascheckBox.Visible = false;
-                    AnioSpinEdit.Visible = false;
+                    FechaInicialDateEdit.Visible = false;
                     LabelControl1.Visible = false;
-                    MonthComboBoxEdit.Visible = false;
+                    FechaFinalDateEdit.Visible = false;
                     LabelControl2.Visible = false;
                     panelControl1.Enabled = true;
                     labelControl3.Text = "Buscar: UUID´S";
@@ -582,18 +582,18 @@ namespace AuditaNETCalmera.Forms
                 case "FOLIO":
                     panelControl1.Enabled = true;
                     this.UsarRangoFechascheckBox.Visible = false;
-                    AnioSpinEdit.Visible = false;
+                    FechaInicialDateEdit.Visible = false;
                     LabelControl1.Visible = false;
-                    MonthComboBoxEdit.Visible = false;
+                    FechaFinalDateEdit.Visible = false;
                     LabelControl2.Visible = false;
                     labelControl3.Text = "Buscar: FOLIOS";
                     splitContainerControl1.Collapsed = false;
                     break;
                 case "UUID CSV":
                     this.UsarRangoFechascheckBox.Visible = false;
-                    AnioSpinEdit.Visible = false;
+                    FechaInicialDateEdit.Visible = false;
                     LabelControl1.Visible = false;
-                    MonthComboBoxEdit.Visible = false;
+                    FechaFinalDateEdit.Visible = false;
                     LabelControl2.Visible = false;
                     panelControl1.Enabled = false;
                     splitContainerControl1.Collapsed = true;
@@ -601,9 +601,9 @@ namespace AuditaNETCalmera.Forms
                 case "FOLIO CSV":
                     panelControl1.Enabled = false;
                     this.UsarRangoFechascheckBox.Visible = false;
-                    AnioSpinEdit.Visible = false;
+                    FechaInicialDateEdit.Visible = false;
                     LabelControl1.Visible = false;
-                    MonthComboBoxEdit.Visible = false;
+                    FechaFinalDateEdit.Visible = false;
                     LabelControl2.Visible = false;
                     splitContainerControl1.Collapsed = true;
                     break;
