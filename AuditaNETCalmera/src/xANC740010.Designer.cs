@@ -43,10 +43,10 @@ namespace AuditaNETCalmera.Forms
             DevExpress.Utils.ToolTipTitleItem toolTipTitleItem4 = new DevExpress.Utils.ToolTipTitleItem();
             this.RibbonPage1 = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
-            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
+            this.ListaPanelControl = new DevExpress.XtraEditors.PanelControl();
             this.textBoxListaEFC = new System.Windows.Forms.TextBox();
             this.btnLimpiar = new DevExpress.XtraEditors.SimpleButton();
-            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.BuscarLabelControl = new DevExpress.XtraEditors.LabelControl();
             this.ImportGrid2Control1 = new DevExpress.XtraGrid.GridControl();
             this.ImportGrid1View = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.IDgridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -134,11 +134,11 @@ namespace AuditaNETCalmera.Forms
             this.splashScreenManager1 = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(global::AuditaNETCalmera.WaitForm1), true, true);
             this.OrigenlabelControl = new DevExpress.XtraEditors.LabelControl();
             this.SearchSimpleButton = new DevExpress.XtraEditors.SimpleButton();
-            this.LabelControl2 = new DevExpress.XtraEditors.LabelControl();
-            this.LabelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.FechaFinalLabelControl = new DevExpress.XtraEditors.LabelControl();
+            this.FechaInicialLabelControl = new DevExpress.XtraEditors.LabelControl();
             this.FechaInicialDateEdit = new DevExpress.XtraEditors.DateEdit();
             this.FechaFinalDateEdit = new DevExpress.XtraEditors.DateEdit();
-            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+            this.BusquedaPorLabelControl = new DevExpress.XtraEditors.LabelControl();
             this.UsarRangoFechascheckBox = new System.Windows.Forms.CheckBox();
             this.BusquedaPorcomboBoxEdit = new DevExpress.XtraEditors.ComboBoxEdit();
             this.behaviorManager1 = new DevExpress.Utils.Behaviors.BehaviorManager(this.components);
@@ -151,8 +151,8 @@ namespace AuditaNETCalmera.Forms
             ((System.ComponentModel.ISupportInitialize)(this.RepositoryItemProgressBar1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).BeginInit();
             this.splitContainerControl1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
-            this.panelControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.ListaPanelControl)).BeginInit();
+            this.ListaPanelControl.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ImportGrid2Control1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ImportGrid1View)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.AgrupacionRepositoryItemLookUpEdit)).BeginInit();
@@ -220,9 +220,9 @@ namespace AuditaNETCalmera.Forms
             this.ClientPanel.Controls.Add(this.VerDuplicadoscheckBox);
             this.ClientPanel.Controls.Add(this.BusquedaPorcomboBoxEdit);
             this.ClientPanel.Controls.Add(this.UsarRangoFechascheckBox);
-            this.ClientPanel.Controls.Add(this.labelControl4);
-            this.ClientPanel.Controls.Add(this.LabelControl2);
-            this.ClientPanel.Controls.Add(this.LabelControl1);
+            this.ClientPanel.Controls.Add(this.BusquedaPorLabelControl);
+            this.ClientPanel.Controls.Add(this.FechaFinalLabelControl);
+            this.ClientPanel.Controls.Add(this.FechaInicialLabelControl);
             this.ClientPanel.Controls.Add(this.FechaInicialDateEdit);
             this.ClientPanel.Controls.Add(this.FechaFinalDateEdit);
             this.ClientPanel.Controls.Add(this.OrigenlabelControl);
@@ -261,7 +261,7 @@ namespace AuditaNETCalmera.Forms
             // 
             // splitContainerControl1.Panel1
             // 
-            this.splitContainerControl1.Panel1.Controls.Add(this.panelControl1);
+            this.splitContainerControl1.Panel1.Controls.Add(this.ListaPanelControl);
             this.splitContainerControl1.Panel1.Text = "Panel1";
             // 
             // splitContainerControl1.Panel2
@@ -273,16 +273,16 @@ namespace AuditaNETCalmera.Forms
             this.splitContainerControl1.TabIndex = 18;
             this.splitContainerControl1.Text = "splitContainerControl1";
             // 
-            // panelControl1
+            // ListaPanelControl
             // 
-            this.panelControl1.Controls.Add(this.textBoxListaEFC);
-            this.panelControl1.Controls.Add(this.btnLimpiar);
-            this.panelControl1.Controls.Add(this.labelControl3);
-            this.panelControl1.Dock = System.Windows.Forms.DockStyle.Left;
-            this.panelControl1.Location = new System.Drawing.Point(0, 0);
-            this.panelControl1.Name = "panelControl1";
-            this.panelControl1.Size = new System.Drawing.Size(254, 401);
-            this.panelControl1.TabIndex = 5;
+            this.ListaPanelControl.Controls.Add(this.textBoxListaEFC);
+            this.ListaPanelControl.Controls.Add(this.btnLimpiar);
+            this.ListaPanelControl.Controls.Add(this.BuscarLabelControl);
+            this.ListaPanelControl.Dock = System.Windows.Forms.DockStyle.Left;
+            this.ListaPanelControl.Location = new System.Drawing.Point(0, 0);
+            this.ListaPanelControl.Name = "ListaPanelControl";
+            this.ListaPanelControl.Size = new System.Drawing.Size(254, 401);
+            this.ListaPanelControl.TabIndex = 5;
             // 
             // textBoxListaEFC
             // 
@@ -314,15 +314,15 @@ namespace AuditaNETCalmera.Forms
             this.btnLimpiar.Text = "Limpiar";
             this.btnLimpiar.Click += new System.EventHandler(this.btnLimpiar_Click);
             // 
-            // labelControl3
+            // BuscarLabelControl
             // 
-            this.labelControl3.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-            this.labelControl3.Appearance.Options.UseFont = true;
-            this.labelControl3.Location = new System.Drawing.Point(11, 14);
-            this.labelControl3.Name = "labelControl3";
-            this.labelControl3.Size = new System.Drawing.Size(95, 17);
-            this.labelControl3.TabIndex = 1;
-            this.labelControl3.Text = "Buscar RFC\'s:";
+            this.BuscarLabelControl.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+            this.BuscarLabelControl.Appearance.Options.UseFont = true;
+            this.BuscarLabelControl.Location = new System.Drawing.Point(11, 14);
+            this.BuscarLabelControl.Name = "BuscarLabelControl";
+            this.BuscarLabelControl.Size = new System.Drawing.Size(95, 17);
+            this.BuscarLabelControl.TabIndex = 1;
+            this.BuscarLabelControl.Text = "Buscar RFC\'s:";
             // 
             // ImportGrid2Control1
             // 
@@ -1114,21 +1114,21 @@ namespace AuditaNETCalmera.Forms
             this.SearchSimpleButton.Text = "Buscar";
             this.SearchSimpleButton.Click += new System.EventHandler(this.SearchSimpleButton_Click);
             // 
-            // LabelControl2
+            // FechaFinalLabelControl
             // 
-            this.LabelControl2.Location = new System.Drawing.Point(745, 10);
-            this.LabelControl2.Name = "LabelControl2";
-            this.LabelControl2.Size = new System.Drawing.Size(58, 13);
-            this.LabelControl2.TabIndex = 22;
-            this.LabelControl2.Text = "Fecha Final:";
+            this.FechaFinalLabelControl.Location = new System.Drawing.Point(745, 10);
+            this.FechaFinalLabelControl.Name = "FechaFinalLabelControl";
+            this.FechaFinalLabelControl.Size = new System.Drawing.Size(58, 13);
+            this.FechaFinalLabelControl.TabIndex = 22;
+            this.FechaFinalLabelControl.Text = "Fecha Final:";
             // 
-            // LabelControl1
+            // FechaInicialLabelControl
             // 
-            this.LabelControl1.Location = new System.Drawing.Point(566, 10);
-            this.LabelControl1.Name = "LabelControl1";
-            this.LabelControl1.Size = new System.Drawing.Size(63, 13);
-            this.LabelControl1.TabIndex = 21;
-            this.LabelControl1.Text = "Fecha Inicial:";
+            this.FechaInicialLabelControl.Location = new System.Drawing.Point(566, 10);
+            this.FechaInicialLabelControl.Name = "FechaInicialLabelControl";
+            this.FechaInicialLabelControl.Size = new System.Drawing.Size(63, 13);
+            this.FechaInicialLabelControl.TabIndex = 21;
+            this.FechaInicialLabelControl.Text = "Fecha Inicial:";
             // 
             // FechaInicialDateEdit
             // 
@@ -1159,13 +1159,13 @@ namespace AuditaNETCalmera.Forms
             this.FechaFinalDateEdit.Size = new System.Drawing.Size(93, 22);
             this.FechaFinalDateEdit.TabIndex = 23;
             // 
-            // labelControl4
+            // BusquedaPorLabelControl
             // 
-            this.labelControl4.Location = new System.Drawing.Point(120, 11);
-            this.labelControl4.Name = "labelControl4";
-            this.labelControl4.Size = new System.Drawing.Size(70, 13);
-            this.labelControl4.TabIndex = 24;
-            this.labelControl4.Text = "Busqueda por:";
+            this.BusquedaPorLabelControl.Location = new System.Drawing.Point(120, 11);
+            this.BusquedaPorLabelControl.Name = "BusquedaPorLabelControl";
+            this.BusquedaPorLabelControl.Size = new System.Drawing.Size(70, 13);
+            this.BusquedaPorLabelControl.TabIndex = 24;
+            this.BusquedaPorLabelControl.Text = "Busqueda por:";
             // 
             // UsarRangoFechascheckBox
             // 
@@ -1248,9 +1248,9 @@ namespace AuditaNETCalmera.Forms
             ((System.ComponentModel.ISupportInitialize)(this.RepositoryItemProgressBar1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).EndInit();
             this.splitContainerControl1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
-            this.panelControl1.ResumeLayout(false);
-            this.panelControl1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.ListaPanelControl)).EndInit();
+            this.ListaPanelControl.ResumeLayout(false);
+            this.ListaPanelControl.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ImportGrid2Control1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ImportGrid1View)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.AgrupacionRepositoryItemLookUpEdit)).EndInit();

@@ -169,15 +169,15 @@ namespace AuditaNETCalmera.Forms
         private BarButtonItem VerACBarButtonItem;
         private BarButtonItem DescargarACBarButtonItem;
         private BarButtonItem VerPDFBarButtonItem;
-        internal LabelControl LabelControl2;
-        internal LabelControl LabelControl1;
+        internal LabelControl FechaFinalLabelControl;
+        internal LabelControl FechaInicialLabelControl;
         private DateEdit FechaInicialDateEdit;
         private DateEdit FechaFinalDateEdit;
-        private PanelControl panelControl1;
+        private PanelControl ListaPanelControl;
         private System.Windows.Forms.TextBox textBoxListaEFC;
         private SimpleButton btnLimpiar;
-        private LabelControl labelControl3;
-        internal LabelControl labelControl4;
+        private LabelControl BuscarLabelControl;
+        internal LabelControl BusquedaPorLabelControl;
         private System.Windows.Forms.CheckBox UsarRangoFechascheckBox;
         private ComboBoxEdit BusquedaPorcomboBoxEdit;
         private BarButtonItem BuscarbarButtonItem;
@@ -572,39 +572,39 @@ namespace AuditaNETCalmera.Forms
                 case "UUID":
                     this.UsarRangoFechascheckBox.Visible = false;
                     FechaInicialDateEdit.Visible = false;
-                    LabelControl1.Visible = false;
+                    FechaInicialLabelControl.Visible = false;
                     FechaFinalDateEdit.Visible = false;
-                    LabelControl2.Visible = false;
-                    panelControl1.Enabled = true;
-                    labelControl3.Text = "Buscar: UUID´S";
+                    FechaFinalLabelControl.Visible = false;
+                    ListaPanelControl.Enabled = true;
+                    BuscarLabelControl.Text = "Buscar: UUID´S";
                     splitContainerControl1.Collapsed = false;
                     break;
                 case "FOLIO":
-                    panelControl1.Enabled = true;
+                    ListaPanelControl.Enabled = true;
                     this.UsarRangoFechascheckBox.Visible = false;
                     FechaInicialDateEdit.Visible = false;
-                    LabelControl1.Visible = false;
+                    FechaInicialLabelControl.Visible = false;
                     FechaFinalDateEdit.Visible = false;
-                    LabelControl2.Visible = false;
-                    labelControl3.Text = "Buscar: FOLIOS";
+                    FechaFinalLabelControl.Visible = false;
+                    BuscarLabelControl.Text = "Buscar: FOLIOS";
                     splitContainerControl1.Collapsed = false;
                     break;
                 case "UUID CSV":
                     this.UsarRangoFechascheckBox.Visible = false;
                     FechaInicialDateEdit.Visible = false;
-                    LabelControl1.Visible = false;
+                    FechaInicialLabelControl.Visible = false;
                     FechaFinalDateEdit.Visible = false;
-                    LabelControl2.Visible = false;
-                    panelControl1.Enabled = false;
+                    FechaFinalLabelControl.Visible = false;
+                    ListaPanelControl.Enabled = false;
                     splitContainerControl1.Collapsed = true;
                     break;
                 case "FOLIO CSV":
-                    panelControl1.Enabled = false;
+                    ListaPanelControl.Enabled = false;
                     this.UsarRangoFechascheckBox.Visible = false;
                     FechaInicialDateEdit.Visible = false;
-                    LabelControl1.Visible = false;
+                    FechaInicialLabelControl.Visible = false;
                     FechaFinalDateEdit.Visible = false;
-                    LabelControl2.Visible = false;
+                    FechaFinalLabelControl.Visible = false;
                     splitContainerControl1.Collapsed = true;
                     break;
 
