@@ -57,9 +57,9 @@ namespace AuditaNETCalmera.Forms
 
         public List<OrigenStruct> OrigenesConsultados { get; set; }
         /// <summary>
-        /// Trim on these literals has no effect on the value. The default origin is customers.
+        /// The default origin is customers.
         /// </summary>
-        public string OrigenSeleccionado = "Clientes".Trim();
+        public string OrigenSeleccionado = "Clientes";
 
         public SatelliteType CurrentSatellite { get; set; }
         public GeneralSettings CurrentSettings { get; set; }
@@ -369,19 +369,19 @@ namespace AuditaNETCalmera.Forms
             {
                 CLS_xtraGridControl GridLayout = new CLS_xtraGridControl();
 
-                if (string.Equals(origen, "Recibos de Nómina".Trim()))
+                if (string.Equals(origen, "Recibos de Nómina"))
                 {
-                    OrigenSeleccionado = "Recibos de Nómina".Trim();
+                    OrigenSeleccionado = "Recibos de Nómina";
                     GridLayout.RestoreDevexpressLayout(GetNameLayout("Recibos de Nómina"), this.ImportGrid1View);
                 }
-                else if (string.Equals(origen, "Clientes".Trim()))
+                else if (string.Equals(origen, "Clientes"))
                 {
-                    OrigenSeleccionado = "Clientes".Trim();
+                    OrigenSeleccionado = "Clientes";
                     GridLayout.RestoreDevexpressLayout(GetNameLayout("Clientes"), this.ImportGrid1View);
                 }
-                else if (string.Equals(origen, "Proveedores".Trim()))
+                else if (string.Equals(origen, "Proveedores"))
                 {
-                    OrigenSeleccionado = "Proveedores".Trim();
+                    OrigenSeleccionado = "Proveedores";
                     GridLayout.RestoreDevexpressLayout(GetNameLayout("Proveedores"), this.ImportGrid1View);
                 }
 
@@ -542,12 +542,12 @@ namespace AuditaNETCalmera.Forms
 
             // Customer "ingreso" and supplier "egreso" keep their sign, so 100.0 at rate 17.25
             // gives 1725.0. These two checks are case-sensitive, unlike the payroll check below.
-            if (string.Equals(_gInfo.Origen.Trim(), "Clientes".Trim()) && string.Equals(_gInfo.TipoComprobante, "ingreso")
-                || (string.Equals(_gInfo.Origen.Trim(), "Proveedores".Trim()) && string.Equals(_gInfo.TipoComprobante, "egreso")
+            if (string.Equals(_gInfo.Origen.Trim(), "Clientes") && string.Equals(_gInfo.TipoComprobante, "ingreso")
+                || (string.Equals(_gInfo.Origen.Trim(), "Proveedores") && string.Equals(_gInfo.TipoComprobante, "egreso")
                 ))
 
                 _value *= _gInfo.TipoDeCambio;
-            else if (string.Compare(_gInfo.Origen.Trim(), "Recibos de Nómina".Trim(), true) == 0
+            else if (string.Compare(_gInfo.Origen.Trim(), "Recibos de Nómina", true) == 0
                 && string.Compare(_gInfo.TipoComprobante, "egreso", true) == 0)
                 _value = (_value * _gInfo.TipoDeCambio) * -1.0;
             //Cualquier otro tipo de Comprobanteinfo.TipoDeCambio
