@@ -454,7 +454,7 @@ namespace AuditaNETCalmera.Forms
                 string TipoBusqueda = "";
                 // Both satellites choose between the invoicing date and the stamping date field in
                 // the same way. An unknown satellite leaves TipoBusqueda empty.
-                var sat = CurrentSettings.SatelliteName.ToString();
+                var sat = CurrentSettings.SatelliteName;
                 if (sat == "AUDITANET")
                 {
                     var AuditaNETConfigBal = new CLS_GeneralConfig_BAL();

@@ -313,8 +313,7 @@ namespace AuditaNETCalmera.Forms
 
             foreach (GridColumn gc in GVComprobantesImportados.Columns)
             {
-                bool flag = dtCopronabtesImportados.Columns.Contains(gc.FieldName);
-                if (!flag)
+                if (!dtCopronabtesImportados.Columns.Contains(gc.FieldName))
                 {
                     columnstoremove.Add(gc);
                 }

@@ -492,12 +492,9 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         private string GetNameLayout(string Origen)
         {
-            string LayoutName = string.Empty;
-
-            LayoutName = CLS_xtraGridControl.GetLayoutName(
+            return CLS_xtraGridControl.GetLayoutName(
                 this.Name,
                 string.Format("{0}_{1}", (int)CurrentSatellite, Origen));
-            return LayoutName;
         }
 
         /// <summary>
@@ -506,12 +503,8 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         private string GetPathFileLayout(string Origen)
         {
-            string PathFileLayout = string.Empty;
-
-            PathFileLayout = Path.Combine(Application.StartupPath, "Temp",
+            return Path.Combine(Application.StartupPath, "Temp",
                 string.Format("v{0}.xml", GetNameLayout(Origen)));
-
-            return PathFileLayout;
         }
 
         /// <summary>
@@ -566,8 +559,7 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         private void habilitacontoles()
         {
-          string seleccion=  BusquedaPorcomboBoxEdit.Text;
-            switch (seleccion.ToUpper())
+            switch (BusquedaPorcomboBoxEdit.Text.ToUpper())
             {
                 case "UUID":
                     this.UsarRangoFechascheckBox.Visible = false;
