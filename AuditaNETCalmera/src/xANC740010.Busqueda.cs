@@ -66,21 +66,21 @@ namespace AuditaNETCalmera.Forms
                         // Default layout files are written only the first time, when they are
                         // missing. The Clientes and Proveedores defaults capture the grid as
                         // designed.
-                        if (!File.Exists(string.Format("{0}", this.GetPathFileLayout($"Clientes"))))
-                            layout.SaveDevexpressLayout($"{this.GetNameLayout("Clientes")}", this.ImportGrid1View);
+                        if (!File.Exists(this.GetPathFileLayout("Clientes")))
+                            layout.SaveDevexpressLayout(this.GetNameLayout("Clientes"), this.ImportGrid1View);
 
-                        if (!File.Exists(string.Format("{0}", this.GetPathFileLayout($"Proveedores"))))
-                            layout.SaveDevexpressLayout($"{this.GetNameLayout("Proveedores")}", this.ImportGrid1View);
+                        if (!File.Exists(this.GetPathFileLayout("Proveedores")))
+                            layout.SaveDevexpressLayout(this.GetNameLayout("Proveedores"), this.ImportGrid1View);
 
                         // The payroll default comes from an embedded resource. The stream is
                         // restored into the grid before it is saved, which leaves the grid holding
                         // the payroll layout until the Clientes layout is restored afterwards.
-                        if (!File.Exists(string.Format("{0}", this.GetPathFileLayout($"Recibos de Nómina"))))
+                        if (!File.Exists(this.GetPathFileLayout("Recibos de Nómina")))
                         {
                             MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(Properties.Resources.Recibo));
                             memoryStream.Seek(0, SeekOrigin.Begin);
                             ImportGrid1View.RestoreLayoutFromStream(memoryStream);
-                            layout.SaveDevexpressLayout($"{this.GetNameLayout("Recibos de Nómina")}", this.ImportGrid1View);
+                            layout.SaveDevexpressLayout(this.GetNameLayout("Recibos de Nómina"), this.ImportGrid1View);
                         }
 
                         // The Clientes layout is restored last so the grid opens in that layout.
@@ -137,7 +137,7 @@ namespace AuditaNETCalmera.Forms
                     }
 
                     var layout = new CLS_xtraGridControl();
-                    layout.SaveDevexpressLayout($"{this.GetNameLayout("Clientes")}", origen, this.ImportGrid1View);
+                    layout.SaveDevexpressLayout(this.GetNameLayout("Clientes"), origen, this.ImportGrid1View);
 
                     this.Cursor = Cursors.WaitCursor;
                 }

@@ -27,49 +27,49 @@ namespace AuditaNETCalmera.Forms
         /// </summary>
         private void SetupGrid()
         {
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.FechaGeneracionPoliza.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.RFCEmisor.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.RazonSocialEmisor.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.AgrupacionId.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Año.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Cancelado.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.CanceladoContabilizado.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.ClaveNomina.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.IdPDF.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Informacion.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.IsValid.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Iva.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Mes.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Origen.ToUpper()}"].Visible = true;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.PeriodicidadPago.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.PolizaGenerada.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Subtotal.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.TipoNomina.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.AcuseCancelado.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.ISHPorcentaje.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.ISHImporte.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Observaciones1.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Observaciones2.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Observaciones3.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Observaciones4.ToUpper()}"].Visible = false;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Observaciones5.ToUpper()}"].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.FechaGeneracionPoliza.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.RFCEmisor.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.RazonSocialEmisor.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.AgrupacionId.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Año.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Cancelado.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.CanceladoContabilizado.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.ClaveNomina.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.IdPDF.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Informacion.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.IsValid.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Iva.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Mes.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Origen.ToUpper()].Visible = true;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.PeriodicidadPago.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.PolizaGenerada.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Subtotal.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.TipoNomina.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.AcuseCancelado.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.ISHPorcentaje.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.ISHImporte.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Observaciones1.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Observaciones2.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Observaciones3.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Observaciones4.ToUpper()].Visible = false;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Observaciones5.ToUpper()].Visible = false;
             // Group order sets the nesting: rows group by Origen first, then by TipoComprobante
             // within each origin.
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Origen.ToUpper()}"].Group();
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Origen.ToUpper()].Group();
 
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.TipoComprobante.ToUpper()}"].Group();
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.TipoComprobante.ToUpper()].Group();
             // The footer must be on for the column summaries added below and the ID count to show.
             ImportGrid1View.OptionsView.ShowFooter = true;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Total.ToUpper()}"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Total.ToUpper()}"].DisplayFormat.FormatString = "C2";
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Subtotal.ToUpper()}"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Subtotal.ToUpper()}"].DisplayFormat.FormatString = "C2";
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Iva.ToUpper()}"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Iva.ToUpper()}"].DisplayFormat.FormatString = "C2";
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.MontoPago.ToUpper()}"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.MontoPago.ToUpper()}"].DisplayFormat.FormatString = "C2";
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Descuento.ToUpper()}"].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Descuento.ToUpper()}"].DisplayFormat.FormatString = "C2";
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Total.ToUpper()].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Total.ToUpper()].DisplayFormat.FormatString = "C2";
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Subtotal.ToUpper()].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Subtotal.ToUpper()].DisplayFormat.FormatString = "C2";
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Iva.ToUpper()].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Iva.ToUpper()].DisplayFormat.FormatString = "C2";
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()].DisplayFormat.FormatString = "C2";
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
+            ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()].DisplayFormat.FormatString = "C2";
 
             ImportGrid1View.Columns["ID"].SummaryItem.SummaryType = DevExpress.Data.SummaryItemType.Count;
 
@@ -112,27 +112,27 @@ namespace AuditaNETCalmera.Forms
 
             // Column summaries give the grand total of each amount over all rows in the view
             // footer.
-            DevExpress.XtraGrid.GridColumnSummaryItem summarytotal = ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Total.ToUpper()}"].Summary.Add();
+            DevExpress.XtraGrid.GridColumnSummaryItem summarytotal = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Total.ToUpper()].Summary.Add();
             summarytotal.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             summarytotal.FieldName = CurrentSettings.FieldsMaestra.Total.ToUpper();
             summarytotal.DisplayFormat = "Total = {0:c2}";
 
-            DevExpress.XtraGrid.GridColumnSummaryItem summarySubtotal = ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Subtotal.ToUpper()}"].Summary.Add();
+            DevExpress.XtraGrid.GridColumnSummaryItem summarySubtotal = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Subtotal.ToUpper()].Summary.Add();
             summarySubtotal.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             summarySubtotal.FieldName = CurrentSettings.FieldsMaestra.Subtotal.ToUpper();
             summarySubtotal.DisplayFormat = "Total = {0:c2}";
 
-            DevExpress.XtraGrid.GridColumnSummaryItem summaryIva = ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Iva.ToUpper()}"].Summary.Add();
+            DevExpress.XtraGrid.GridColumnSummaryItem summaryIva = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Iva.ToUpper()].Summary.Add();
             summaryIva.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             summaryIva.FieldName = CurrentSettings.FieldsMaestra.Iva.ToUpper();
             summaryIva.DisplayFormat = "Total = {0:c2}";
 
-            DevExpress.XtraGrid.GridColumnSummaryItem summaryCosto = ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.MontoPago.ToUpper()}"].Summary.Add();
+            DevExpress.XtraGrid.GridColumnSummaryItem summaryCosto = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()].Summary.Add();
             summaryCosto.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             summaryCosto.FieldName = CurrentSettings.FieldsMaestra.MontoPago.ToUpper();
             summaryCosto.DisplayFormat = "Total = {0:c2}";
 
-            DevExpress.XtraGrid.GridColumnSummaryItem summaryNeto = ImportGrid1View.Columns[$"{CurrentSettings.FieldsMaestra.Descuento.ToUpper()}"].Summary.Add();
+            DevExpress.XtraGrid.GridColumnSummaryItem summaryNeto = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()].Summary.Add();
             summaryNeto.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             summaryNeto.FieldName = CurrentSettings.FieldsMaestra.Descuento.ToUpper();
             summaryNeto.DisplayFormat = "Total = {0:c2}";
