@@ -121,23 +121,23 @@ namespace AuditaNETCalmera.Forms
             if (bEnableEvents)
             {
                 bEnableEvents = false;
-                string origen = "";
+                string satelite = "";
                 try
                 {
-                    // origen stays empty when the satellite is neither GUARDATA nor AUDITANET.
+                    // satelite stays empty when the satellite is neither GUARDATA nor AUDITANET.
                     // Only the Clientes layout is saved when the form closes.
                     if (CurrentSettings.SatelliteName == "GUARDATA")
                     {
-                        origen = "0"; //Guardata
+                        satelite = ((int)SatelliteType.Guardata).ToString();
                     }
 
                     if (CurrentSettings.SatelliteName == "AUDITANET")
                     {
-                        origen = "1"; //Auditanet
+                        satelite = ((int)SatelliteType.AuditaNet).ToString();
                     }
 
                     var layout = new CLS_xtraGridControl();
-                    layout.SaveDevexpressLayout(this.GetNameLayout("Clientes"), origen, this.ImportGrid1View);
+                    layout.SaveDevexpressLayout(this.GetNameLayout("Clientes"), satelite, this.ImportGrid1View);
 
                     this.Cursor = Cursors.WaitCursor;
                 }
