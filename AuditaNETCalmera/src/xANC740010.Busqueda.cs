@@ -447,8 +447,8 @@ namespace AuditaNETCalmera.Forms
 
                 this.AddOrigen("Recibos de Nómina");
 
-                DataTable datosAUDITANET = new DataTable();
-                DataTable datosGUARDATA = new DataTable();
+                DataTable datosOrigen = new DataTable();
+                DataTable datosAcumulados = new DataTable();
                 DataTable dtDuplicados = new DataTable();
 
                 string TipoBusqueda = "";
@@ -510,9 +510,7 @@ namespace AuditaNETCalmera.Forms
                         {
                             this.UpdateOrigen(origen.Replace("'", string.Empty));
 
-                            var ReportsBal_PgInfo1 = new CLS_Reports_BAL();
-
-                            var ReportsBal = new CLS_ReportBAL();
+                            var ReportsBal = new CLS_Reports_BAL();
 
                             System.Collections.Hashtable ParametrosReport = new System.Collections.Hashtable();
                             ParametrosReport.Add("@Origen", origen.Replace("'", string.Empty));
@@ -525,18 +523,18 @@ namespace AuditaNETCalmera.Forms
                             // procedure exists, then runs it with a timeout value of 900000.
                             if (CurrentSatellite == SatelliteType.AuditaNET)
                             {
-                                ReportsBal_PgInfo1.VerifyBusquedaAvanzadaCalmeraSP();
-                                datosAUDITANET = SqlHelper.GetTableFromStoredProcedure("usp_RPT_BUSQUEDAAVANZADATRISA", ParametrosReport, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString, 900000);
+                                ReportsBal.VerifyBusquedaAvanzadaCalmeraSP();
+                                datosOrigen = SqlHelper.GetTableFromStoredProcedure("usp_RPT_BUSQUEDAAVANZADATRISA", ParametrosReport, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString, 900000);
                             }
                             if (CurrentSatellite == SatelliteType.Guardata)
                             {
-                                ReportsBal_PgInfo1.VerifyBusquedaAvanzadaCalmeraGuardataSP();
-                                datosAUDITANET = SqlHelper.GetTableFromStoredProcedure("usp_RPT_BUSQUEDAAVANZADATRISAGUARDATA", ParametrosReport, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString, 900000);
+                                ReportsBal.VerifyBusquedaAvanzadaCalmeraGuardataSP();
+                                datosOrigen = SqlHelper.GetTableFromStoredProcedure("usp_RPT_BUSQUEDAAVANZADATRISAGUARDATA", ParametrosReport, LORVAVEX.PROCNASA.GLOBAL.CONFIG.SystemConnectionString, 900000);
                             }
-                            // Results from every origin are accumulated into datosGUARDATA. If
-                            // neither satellite matches, the datosAUDITANET table from the
+                            // Results from every origin are accumulated into datosAcumulados. If
+                            // neither satellite matches, the datosOrigen table from the
                             // previous pass is merged again.
-                            datosGUARDATA.Merge(datosAUDITANET);
+                            datosAcumulados.Merge(datosOrigen);
                         }
 
                     }
@@ -545,18 +543,18 @@ namespace AuditaNETCalmera.Forms
                 // result, so it keeps the result's columns.
                 if (VerDuplicados)
                 {
-                    if (datosGUARDATA.Rows.Count > 0)
+                    if (datosAcumulados.Rows.Count > 0)
                     {
-                        dtDuplicados = FiltrarDuplicados(datosGUARDATA);
+                        dtDuplicados = FiltrarDuplicados(datosAcumulados);
                     }
                     else
                     {
-                        dtDuplicados = datosGUARDATA;
+                        dtDuplicados = datosAcumulados;
                     }
                 }
                 else
                 {
-                    dtDuplicados = datosGUARDATA;
+                    dtDuplicados = datosAcumulados;
                 }
                 // m_IsCancelledVisible is set to false on load, while the IsCancelledVisible
                 // argument is not read. Exactly one FINISHED event fires on each path.

@@ -290,9 +290,9 @@ namespace AuditaNETCalmera.Forms
         /// added, and every view column whose FieldName is not in the table is removed. Returns the
         /// same view instance it was given.
         /// </summary>
-        private DevExpress.XtraGrid.Views.Grid.GridView addAndRemoveColumns(DataTable dtCopronabtesImportados, DevExpress.XtraGrid.Views.Grid.GridView GVComprobantesImportados)
+        private DevExpress.XtraGrid.Views.Grid.GridView addAndRemoveColumns(DataTable dtComprobantesImportados, DevExpress.XtraGrid.Views.Grid.GridView GVComprobantesImportados)
         {
-            foreach (DataColumn col in dtCopronabtesImportados.Columns)
+            foreach (DataColumn col in dtComprobantesImportados.Columns)
             {
                 var column = GVComprobantesImportados.Columns.ColumnByFieldName(col.ColumnName);
                 if (column == null)
@@ -313,7 +313,7 @@ namespace AuditaNETCalmera.Forms
 
             foreach (GridColumn gc in GVComprobantesImportados.Columns)
             {
-                if (!dtCopronabtesImportados.Columns.Contains(gc.FieldName))
+                if (!dtComprobantesImportados.Columns.Contains(gc.FieldName))
                 {
                     columnstoremove.Add(gc);
                 }
