@@ -96,19 +96,19 @@ namespace AuditaNETCalmera.Forms
             summaryItem_Iva.ShowInGroupColumnFooter = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Iva.ToUpper()];
             ImportGrid1View.GroupSummary.Add(summaryItem_Iva);
 
-            DevExpress.XtraGrid.GridGroupSummaryItem summaryItem_Costo = new DevExpress.XtraGrid.GridGroupSummaryItem();
-            summaryItem_Costo.FieldName = CurrentSettings.FieldsMaestra.MontoPago.ToUpper();
-            summaryItem_Costo.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-            summaryItem_Costo.DisplayFormat = "Total {0:c2}";
-            summaryItem_Costo.ShowInGroupColumnFooter = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()];
-            ImportGrid1View.GroupSummary.Add(summaryItem_Costo);
+            DevExpress.XtraGrid.GridGroupSummaryItem summaryItem_MontoPago = new DevExpress.XtraGrid.GridGroupSummaryItem();
+            summaryItem_MontoPago.FieldName = CurrentSettings.FieldsMaestra.MontoPago.ToUpper();
+            summaryItem_MontoPago.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+            summaryItem_MontoPago.DisplayFormat = "Total {0:c2}";
+            summaryItem_MontoPago.ShowInGroupColumnFooter = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()];
+            ImportGrid1View.GroupSummary.Add(summaryItem_MontoPago);
 
-            DevExpress.XtraGrid.GridGroupSummaryItem summaryItem_Neto = new DevExpress.XtraGrid.GridGroupSummaryItem();
-            summaryItem_Neto.FieldName = CurrentSettings.FieldsMaestra.Descuento.ToUpper();
-            summaryItem_Neto.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-            summaryItem_Neto.DisplayFormat = "Total {0:c2}";
-            summaryItem_Neto.ShowInGroupColumnFooter = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()];
-            ImportGrid1View.GroupSummary.Add(summaryItem_Neto);
+            DevExpress.XtraGrid.GridGroupSummaryItem summaryItem_Descuento = new DevExpress.XtraGrid.GridGroupSummaryItem();
+            summaryItem_Descuento.FieldName = CurrentSettings.FieldsMaestra.Descuento.ToUpper();
+            summaryItem_Descuento.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+            summaryItem_Descuento.DisplayFormat = "Total {0:c2}";
+            summaryItem_Descuento.ShowInGroupColumnFooter = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()];
+            ImportGrid1View.GroupSummary.Add(summaryItem_Descuento);
 
             // Column summaries give the grand total of each amount over all rows in the view
             // footer.
@@ -127,15 +127,15 @@ namespace AuditaNETCalmera.Forms
             summaryIva.FieldName = CurrentSettings.FieldsMaestra.Iva.ToUpper();
             summaryIva.DisplayFormat = "Total = {0:c2}";
 
-            DevExpress.XtraGrid.GridColumnSummaryItem summaryCosto = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()].Summary.Add();
-            summaryCosto.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-            summaryCosto.FieldName = CurrentSettings.FieldsMaestra.MontoPago.ToUpper();
-            summaryCosto.DisplayFormat = "Total = {0:c2}";
+            DevExpress.XtraGrid.GridColumnSummaryItem summaryMontoPago = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.MontoPago.ToUpper()].Summary.Add();
+            summaryMontoPago.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+            summaryMontoPago.FieldName = CurrentSettings.FieldsMaestra.MontoPago.ToUpper();
+            summaryMontoPago.DisplayFormat = "Total = {0:c2}";
 
-            DevExpress.XtraGrid.GridColumnSummaryItem summaryNeto = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()].Summary.Add();
-            summaryNeto.SummaryType = DevExpress.Data.SummaryItemType.Sum;
-            summaryNeto.FieldName = CurrentSettings.FieldsMaestra.Descuento.ToUpper();
-            summaryNeto.DisplayFormat = "Total = {0:c2}";
+            DevExpress.XtraGrid.GridColumnSummaryItem summaryDescuento = ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Descuento.ToUpper()].Summary.Add();
+            summaryDescuento.SummaryType = DevExpress.Data.SummaryItemType.Sum;
+            summaryDescuento.FieldName = CurrentSettings.FieldsMaestra.Descuento.ToUpper();
+            summaryDescuento.DisplayFormat = "Total = {0:c2}";
             ImportGrid1View.Columns["ID"].Caption = "Id";
             ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.TipoComprobante.ToUpper()].Caption = "Tipo Comprobante";
             ImportGrid1View.Columns[CurrentSettings.FieldsMaestra.Serie.ToUpper()].Caption = "Serie";
