@@ -85,7 +85,7 @@ namespace AuditaNETCalmera.Forms
 
                         // The Clientes layout is restored last so the grid opens in that layout.
                         // Layout failures are swallowed so they never stop the form from loading.
-                        this.RestoreDevexpressLayout(this.GetNameLayout("Clientes"), ref this.ImportGrid1View);
+                        this.RestoreDevexpressLayout(this.GetNameLayout("Clientes"), this.ImportGrid1View);
                     }
                     catch { }
 

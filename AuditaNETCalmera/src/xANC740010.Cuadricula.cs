@@ -196,7 +196,7 @@ namespace AuditaNETCalmera.Forms
         /// as it is. Any failure, including a null LayoutName, is shown in a message box and not
         /// rethrown.
         /// </summary>
-        private void RestoreDevexpressLayout(string LayoutName, ref DevExpress.XtraGrid.Views.Grid.GridView gv)
+        private void RestoreDevexpressLayout(string LayoutName, DevExpress.XtraGrid.Views.Grid.GridView gv)
         {
             try
             {
