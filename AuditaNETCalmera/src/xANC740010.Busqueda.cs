@@ -458,8 +458,7 @@ namespace AuditaNETCalmera.Forms
                 if (sat == "AUDITANET")
                 {
                     var AuditaNETConfigBal = new CLS_GeneralConfig_BAL();
-                    CLS_GeneralConfig_Info ConfigInfo = new CLS_GeneralConfig_Info();
-                    ConfigInfo = AuditaNETConfigBal.GetGeneralConfigInfo();
+                    CLS_GeneralConfig_Info ConfigInfo = AuditaNETConfigBal.GetGeneralConfigInfo();
                     #region Validar si la fecha encabezado de cada comprobante es timbrado o Facturacion
                     if (ConfigInfo.TipoFecha == "Fecha de Facturación")
                     {
@@ -476,8 +475,7 @@ namespace AuditaNETCalmera.Forms
                 {
 
                     var GeneralConfigBal = new CLS_GeneralConfigBAL();
-                    CLS_GeneralConfigInfo ConfigInfo = new CLS_GeneralConfigInfo();
-                    ConfigInfo = GeneralConfigBal.GetGeneralConfig();
+                    CLS_GeneralConfigInfo ConfigInfo = GeneralConfigBal.GetGeneralConfig();
                     #region Validar si la fecha encabezado de cada comprobante es timbrado o Facturacion
                     if (ConfigInfo.TipoFecha == "Fecha de Facturación")
                     {
