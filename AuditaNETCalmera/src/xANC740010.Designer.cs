@@ -1216,7 +1216,7 @@ namespace AuditaNETCalmera.Forms
             this.VerDuplicadoscheckBox.TabIndex = 28;
             this.VerDuplicadoscheckBox.Text = "Ver duplicados";
             this.VerDuplicadoscheckBox.UseVisualStyleBackColor = true;
-            this.VerDuplicadoscheckBox.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.VerDuplicadoscheckBox.CheckedChanged += new System.EventHandler(this.VerDuplicadoscheckBox_CheckedChanged);
             // 
             // ribbonPageGroup1
             // 

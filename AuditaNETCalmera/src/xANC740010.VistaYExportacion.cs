@@ -389,7 +389,7 @@ namespace AuditaNETCalmera.Forms
         #endregion
 
         #region funciones
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void VerDuplicadoscheckBox_CheckedChanged(object sender, EventArgs e)
         {
 
         }
