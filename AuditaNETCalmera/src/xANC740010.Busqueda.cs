@@ -55,7 +55,7 @@ namespace AuditaNETCalmera.Forms
 
                     //Cargar la fecha actual
                     this.loadActualDate();
-                    this.habilitacontoles();
+                    this.habilitaControles();
 
 
                     this.LoadUserPermissions();

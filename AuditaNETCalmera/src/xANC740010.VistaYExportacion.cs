@@ -375,11 +375,11 @@ namespace AuditaNETCalmera.Forms
         }
         private void BusquedaPorcomboBoxEdit_SelectedIndexChanged(object sender, EventArgs e)
         {
-            habilitacontoles();
+            habilitaControles();
         }
         private void UsarRangoFechascheckBox_Click(object sender, EventArgs e)
         {
-            habilitacontoles();
+            habilitaControles();
         }
         private void btnLimpiar_Click(object sender, EventArgs e)
         {

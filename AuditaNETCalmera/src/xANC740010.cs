@@ -557,7 +557,7 @@ namespace AuditaNETCalmera.Forms
         /// and collapse the split. Any other choice, date search included, changes nothing here, so
         /// the date controls are not shown again by this method.
         /// </summary>
-        private void habilitacontoles()
+        private void habilitaControles()
         {
             switch (BusquedaPorcomboBoxEdit.Text.ToUpper())
             {
